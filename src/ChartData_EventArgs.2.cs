@@ -1,4 +1,4 @@
-using ZeroErrServoForUserTools;
+using FenreRelServoForUserTools;
 
 namespace OscilloscopeLibrary
 {

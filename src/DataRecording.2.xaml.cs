@@ -11,7 +11,6 @@ using System.Windows.Threading;
 using System.Xml.Linq;
 
 
-using Graph2007;
 using ZedGraph;
 
 using FenreRelCommunications;

@@ -5,8 +5,6 @@ using System.Windows.Threading;
 using System.Timers;
 using System.Windows.Interop;
 
-using FenreRelCommunicationContracts;
-using FenreRelCommunication;
 using FenreRelUserControl;
 using FenreRelServoForUserTools;
 using ZedGraph;

@@ -7,8 +7,8 @@ using System.Windows.Documents;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.IO;
-using ZeroErrCommunications;
-using ZeroErrServoForUserTools;
+using FenreRelCommunications;
+using FenreRelServoForUserTools;
 
 namespace OscilloscopeLibrary
 {
@@ -32,7 +32,7 @@ namespace OscilloscopeLibrary
 
             // The registration id tags every read and write sent from this control so its replies
             // come back to ZeroErrCommunicatorEvent.
-            ZeroErrCommunication.Instance.Register(ZeroErrCommunicatorEvent, out m_CommunicatorId);
+            FenreRelCommunication.Instance.Register(ZeroErrCommunicatorEvent, out m_CommunicatorId);
             m_IsConnected = false;
         }
 
@@ -64,9 +64,9 @@ namespace OscilloscopeLibrary
         {
 
             //Select only MaxNumberOfVectorsForRecording items
-            if (CBOX_ParametersList.Items.Count >= ZeroErrControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording)
+            if (CBOX_ParametersList.Items.Count >= FenreRelControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording)
             {
-                System.Windows.Forms.MessageBox.Show("请选择" + ZeroErrControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording + "参数", "Tips");
+                System.Windows.Forms.MessageBox.Show("请选择" + FenreRelControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording + "参数", "Tips");
                 return;
             }
 
@@ -83,7 +83,7 @@ namespace OscilloscopeLibrary
             // MaxArrayIndex.
             if (DATAREC_ParameterSelection.ArrayIndex >= 0)
             {
-                if (newParam.ParameterFullData.IsArray == ZeroErrControllerData.BoolData.False || DATAREC_ParameterSelection.ArrayIndex > newParam.ParameterFullData.MaxArrayIndex)
+                if (newParam.ParameterFullData.IsArray == FenreRelControllerData.BoolData.False || DATAREC_ParameterSelection.ArrayIndex > newParam.ParameterFullData.MaxArrayIndex)
                 {
                     if (!Parameter.comboboxStyle)
                     {
@@ -137,7 +137,7 @@ namespace OscilloscopeLibrary
 
             if (DATAREC_ParameterSelection.ArrayIndex >= 0)
             {
-                if (newParam.ParameterFullData.IsArray == ZeroErrControllerData.BoolData.False || DATAREC_ParameterSelection.ArrayIndex > newParam.ParameterFullData.MaxArrayIndex)
+                if (newParam.ParameterFullData.IsArray == FenreRelControllerData.BoolData.False || DATAREC_ParameterSelection.ArrayIndex > newParam.ParameterFullData.MaxArrayIndex)
                 {
                     if (!Parameter.comboboxStyle)
                     {
@@ -246,7 +246,7 @@ namespace OscilloscopeLibrary
 
         private void UploadData()
         {
-            ZeroErrCommHandler currentCommunication = ZeroErrConnHandlerList.Instance.GetConnection(ZeroErrConnHandlerList.Instance.CurrentConnectionIndex);
+            FenreRelCommHandler currentCommunication = FenreRelConnHandlerList.Instance.GetConnection(FenreRelConnHandlerList.Instance.CurrentConnectionIndex);
             if (currentCommunication == null)
             {
                 return;
@@ -260,9 +260,9 @@ namespace OscilloscopeLibrary
 
             // Sends one read per slot, numbered 1 to MaxNumberOfVectorsForRecording. The list is
             // cleared first so the replies rebuild it from empty.
-            for (int paramIndex = 1; paramIndex <= ZeroErrControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording; paramIndex++)
+            for (int paramIndex = 1; paramIndex <= FenreRelControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording; paramIndex++)
             {
-                ZeroErrCommunication.Instance.SendMessageToServo(m_CommunicatorId, "ARecParam[" + paramIndex.ToString() + "]\r", currentCommunication, 2000);
+                FenreRelCommunication.Instance.SendMessageToServo(m_CommunicatorId, "ARecParam[" + paramIndex.ToString() + "]\r", currentCommunication, 2000);
             }
         }
 
@@ -310,7 +310,7 @@ namespace OscilloscopeLibrary
             {
                 if (ErrorEvent != null)
                 {
-                    ErrorEvent(this, new ZeroErrSimpleEventArgs("No parameters were selected"));
+                    ErrorEvent(this, new FenreRelSimpleEventArgs("No parameters were selected"));
                 }
                 return;
             }
@@ -318,7 +318,7 @@ namespace OscilloscopeLibrary
             // Always builds exactly MaxNumberOfVectorsForRecording commands, so slots past the
             // list are cleared. For example, with 4 slots and 2 list entries, slots 3 and 4 are
             // written as 0.
-            for (int paramIndex = 0; paramIndex < ZeroErrControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording; paramIndex++)
+            for (int paramIndex = 0; paramIndex < FenreRelControllerIdentityContainer.Instance.MaxNumberOfVectorsForRecording; paramIndex++)
             {
                 ParameterData paramData = null;
                 if (paramIndex < currentParameterDataList.Count)
@@ -349,7 +349,7 @@ namespace OscilloscopeLibrary
         {
             if (DataDownloadEndedEvent != null)
             {
-                DataDownloadEndedEvent(this, new ZeroErrSimpleEventArgs("General Data"));
+                DataDownloadEndedEvent(this, new FenreRelSimpleEventArgs("General Data"));
             }
 
             CBOX_ParametersList.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
@@ -366,14 +366,14 @@ namespace OscilloscopeLibrary
                 return;
             }
 
-            ZeroErrCommHandler currentCommunication = ZeroErrConnHandlerList.Instance.GetConnection(ZeroErrConnHandlerList.Instance.CurrentConnectionIndex);
+            FenreRelCommHandler currentCommunication = FenreRelConnHandlerList.Instance.GetConnection(FenreRelConnHandlerList.Instance.CurrentConnectionIndex);
             // With no current connection the sequence stops without raising DataDownloadEndedEvent
             // or ErrorEvent, and the list keeps its colour.
             if (currentCommunication == null)
             {
                 return;
             }
-            ZeroErrCommunication.Instance.SendMessageToServo(m_CommunicatorId, m_CommandsList[m_CurrentCommandIndex], currentCommunication, 2000);
+            FenreRelCommunication.Instance.SendMessageToServo(m_CommunicatorId, m_CommandsList[m_CurrentCommandIndex], currentCommunication, 2000);
         }
 
         private void HandleReplayForDownload(CommunicatorEventArgs e)
@@ -413,7 +413,7 @@ namespace OscilloscopeLibrary
 
             if (ErrorEvent != null)
             {
-                ErrorEvent(this, new ZeroErrSimpleEventArgs(e.MessageSend + "///" + e.MessageFromController));
+                ErrorEvent(this, new FenreRelSimpleEventArgs(e.MessageSend + "///" + e.MessageFromController));
             }
         }
 
@@ -449,7 +449,7 @@ namespace OscilloscopeLibrary
                     {
                         if (ErrorEvent != null)
                         {
-                            ErrorEvent(this, new ZeroErrSimpleEventArgs("Timeout"));
+                            ErrorEvent(this, new FenreRelSimpleEventArgs("Timeout"));
                         }
                         break;
                     }

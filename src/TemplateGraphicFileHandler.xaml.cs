@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using FenreRelServoForUserTools;
-using FenreRelServoForUserTools.Collections;
 using FenreRelCommunications;
 using System.IO;
 

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
-using ZeroErrServoForUserTools;
+using FenreRelServoForUserTools;
 
 namespace OscilloscopeLibrary
 {
@@ -28,17 +28,17 @@ namespace OscilloscopeLibrary
 
     public delegate void MutiAisel4ZoomEventHandler(string chartName, string xAxisTitle, RectangleF zoomRect);
 
-    public delegate void MutiAisel1SimpleEventHandler(string chartName, string xAxisTitle, ZeroErrSimpleEventArgs e);
+    public delegate void MutiAisel1SimpleEventHandler(string chartName, string xAxisTitle, FenreRelSimpleEventArgs e);
 
     /// <summary>
     /// These names use "12", "13" and "14" rather than "2", "3" and "4", so searches for a numbered
     /// set must match both spellings.
     /// </summary>
-    public delegate void MutiAise12SimpleEventHandler(string chartName, string xAxisTitle, ZeroErrSimpleEventArgs e);
+    public delegate void MutiAise12SimpleEventHandler(string chartName, string xAxisTitle, FenreRelSimpleEventArgs e);
 
-    public delegate void MutiAise13SimpleEventHandler(string chartName, string xAxisTitle, ZeroErrSimpleEventArgs e);
+    public delegate void MutiAise13SimpleEventHandler(string chartName, string xAxisTitle, FenreRelSimpleEventArgs e);
 
-    public delegate void MutiAise14SimpleEventHandler(string chartName, string xAxisTitle, ZeroErrSimpleEventArgs e);
+    public delegate void MutiAise14SimpleEventHandler(string chartName, string xAxisTitle, FenreRelSimpleEventArgs e);
 
     /// <summary>
     /// The chart name and x-axis title tell listeners which chart's zoom history changed.
@@ -53,7 +53,7 @@ namespace OscilloscopeLibrary
 
     public delegate void ZedGraphWrapperMouseEventHandler(string chartName, string xAxisTitle, MouseEventArgs e);
 
-    public delegate void ZedGraphWrapperSimpleEventHandler(string chartName, string xAxisTitle, ZeroErrSimpleEventArgs e);
+    public delegate void ZedGraphWrapperSimpleEventHandler(string chartName, string xAxisTitle, FenreRelSimpleEventArgs e);
 
     public delegate void CurrentMarkerDataEventHandler(object sender, CurrentMarkerDataEvent_Args e);
 }
