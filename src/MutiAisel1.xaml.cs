@@ -14,12 +14,6 @@ namespace OscilloscopeLibrary
 {
     //ZedGraph.Scale奇怪的类型转换
     using ZedGraph;
-    //定义该Control的鼠标消息传递
-    public delegate void MutiAisel1MouseEventHandler(string Name, string xAxisTitle, System.Windows.Forms.MouseEventArgs e);
-    //定义该Control的Zoom消息传递
-    public delegate void MutiAisel1ZoomEventHandler(string name, string xAxisTitle, System.Drawing.RectangleF zoomRect);
-    //定义该Control的SetConnectedX消息传递
-    public delegate void MutiAisel1SimpleEventHandler(string Name, string xAxisTitle, FenreRelServoForUserTools.FenreRelSimpleEventArgs e);
     public partial class MutiAisel1 : System.Windows.Controls.UserControl
     {
         # region --------- 自定义消息 --------------------

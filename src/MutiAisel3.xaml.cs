@@ -15,19 +15,6 @@ using System.Timers;
 namespace OscilloscopeLibrary
 {
   /// <summary>
-  /// Signature shared by the mouse events forwarded to linked charts; the chart title and X axis
-  /// title let a receiver tell which chart sent the event.
-  /// </summary>
-  public delegate void MutiAisel3MouseEventHandler(string graphTitle, string graphX_AxisTitle,
-										  System.Windows.Forms.MouseEventArgs e);
-
-  /// <summary>
-  /// Signature of the zoom notifications; the rectangle holds X min, Y min, width and height in
-  /// axis units, not pixels.
-  /// </summary>
-  public delegate void MutiAisel3ZoomEventHandler( string graphTitle, string graphX_AxisTitle,
-										  RectangleF zoomValues );
-  /// <summary>
 	/// Interaction logic for MutiAisel3.xaml
 	/// </summary>
 	public partial class MutiAisel3 : System.Windows.Controls.UserControl
