@@ -610,6 +610,35 @@ namespace OscilloscopeLibrary
             chartDataList = null;
             chartsOrder = ChartListPropertiesHandler.ChartsOrder.Horizontal;
             graphAboutData = new GraphAboutData();
+
+            // The choice made in TemplateGraphicFileHandler; a setting that was never made means
+            // no template, and no lines of the template's own data.
+            string templateFile;
+            try
+            {
+                bool.TryParse(SettingsHandler.Instance.GetSettingsData("DataRecording_IsUseGraphFromFileChecked"), out isUseTemplate);
+                templateFile = SettingsHandler.Instance.GetSettingsData("DataRecording_GraphicFile");
+            }
+            catch (FenreRelServoXmlHandler.FenreRelXmlHandler_TagNotFound_Exception)
+            {
+                isUseTemplate = false;
+                return;
+            }
+            if (!isUseTemplate)
+            {
+                return;
+            }
+            try
+            {
+                bool.TryParse(SettingsHandler.Instance.GetSettingsData("DataRecording_ShowAlsoDataFromFile"), out isShowTemplateLine);
+            }
+            catch (FenreRelServoXmlHandler.FenreRelXmlHandler_TagNotFound_Exception)
+            {
+            }
+
+            FenreRelUploadedDataHeader uploadedDataHeader = new FenreRelUploadedDataHeader();
+            GraphFileHandler graphFileHandler = new GraphFileHandler();
+            graphFileHandler.ReadFile(templateFile, ref uploadedDataHeader, ref chartDataList, ref dataSourceList, ref chartsOrder, ref graphAboutData);
         }
 
         public void Close()

@@ -24,7 +24,7 @@ namespace OscilloscopeLibrary
         /// Colours for the gain/phase lines, indexed by the zero-based line counter passed to
         /// AddLine.
         /// </summary>
-        List<string> m_OptionalColors;
+        List<string> m_OptionalColors = new List<string> { "#FFFF0000", "#FF008000", "#FF0000FF", "#FF800080", "#FFFFA500", "#FF00FFFF", "#FFFF00FF", "#FF000000" };
 
 
 
@@ -462,7 +462,7 @@ namespace OscilloscopeLibrary
                 {
                     ReadChartGeneralData_GridLines(generalElement, ref chartData);
                 }
-                else if (generalElement.Name == "GraphMode")
+                else if (generalElement.Name == "ChartMode")
                 {
                     int graphMode;
                     int.TryParse(generalElement.InnerText, out graphMode);
