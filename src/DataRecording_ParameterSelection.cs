@@ -11,22 +11,11 @@ namespace OscilloscopeLibrary
     /// itself in the static instance, so only the most recently built panel is reachable through
     /// it.
     /// </summary>
-    public class DataRecording_ParameterSelection : UserControl, System.Windows.Markup.IComponentConnector
+    public partial class DataRecording_ParameterSelection : UserControl
     {
         private bool m_IsParametersList;
         private FenreRelServoForUserTools.FenreRelControllerDataContainer m_MessagesDataContainer;
         public static DataRecording_ParameterSelection instance;
-        internal Canvas Canvas_Select;
-        internal ComboBox CBOX_SelectMessagesCategory;
-        internal ComboBox CBOX_SelectMessages;
-        internal Canvas Canvas_SelectIndex;
-        internal TextBox TBOX_SelectIndex;
-        internal FenreRelUserControl.AxisComboBox CBOX_SelectAxis;
-        internal Label LABLE_SelectIndexRange;
-        internal ComboBox com_sort;
-        internal ComboBox com_Single;
-        internal PasswordBox Box_Password;
-        private bool _contentLoaded;
         private List<string> m_listPosstion = new List<string>();
         private List<string> m_listSpeed = new List<string>();
         private List<string> m_listCurrent = new List<string>();
@@ -870,69 +859,6 @@ namespace OscilloscopeLibrary
                 com_SortItems.Add("Other");
                 com_sort.ItemsSource = com_SortItems;//显示顺序调整
 
-            }
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/OscilloscopeLibrary;component/datarecording_parameterselection.xaml", UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0"), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((DataRecording_ParameterSelection)target).Loaded += new System.Windows.RoutedEventHandler(this.UserControl_Loaded_1);
-                    return;
-                case 2:
-                    this.Canvas_Select = (Canvas)target;
-                    return;
-                case 3:
-                    this.CBOX_SelectMessagesCategory = (System.Windows.Controls.ComboBox)target;
-                    this.CBOX_SelectMessagesCategory.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.CBOX_SelectMessagesCategory_SelectionChanged);
-                    return;
-                case 4:
-                    this.CBOX_SelectMessages = (System.Windows.Controls.ComboBox)target;
-                    this.CBOX_SelectMessages.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.CBOX_SelectMessages_SelectionChanged);
-                    return;
-                case 5:
-                    this.Canvas_SelectIndex = (Canvas)target;
-                    return;
-                case 6:
-                    this.TBOX_SelectIndex = (TextBox)target;
-                    this.TBOX_SelectIndex.PreviewMouseDown += new System.Windows.Input.MouseButtonEventHandler(this.TBOX_SelectIndex_PreviewMouseDown);
-                    return;
-                case 7:
-                    this.CBOX_SelectAxis = (FenreRelUserControl.AxisComboBox)target;
-                    return;
-                case 8:
-                    this.LABLE_SelectIndexRange = (Label)target;
-                    return;
-                case 9:
-                    this.com_sort = (System.Windows.Controls.ComboBox)target;
-                    this.com_sort.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.com_sort_SelectionChanged);
-                    return;
-                case 10:
-                    this.com_Single = (System.Windows.Controls.ComboBox)target;
-                    this.com_Single.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.com_Single_SelectionChanged);
-                    return;
-                case 11:
-                    this.Box_Password = (PasswordBox)target;
-                    this.Box_Password.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.BOX_PassWrod_PreviewKeyDown);
-                    return;
-                default:
-                    // An unknown connectionId only marks the content as loaded.
-                    this._contentLoaded = true;
-                    return;
             }
         }
     }
