@@ -52,8 +52,12 @@ namespace FenreRelServoForUserTools
                 data.ReadOnly = ReadBool(element, "ReadOnly");
                 data.IsAxisRelated = ReadBool(element, "IsAxisRelated");
 
-                ControllerMessagesList.Add(data);
                 MnemonicToData[data.Mnemonic.ToUpper()] = data;
+                if (data.CANCode == 0)
+                {
+                    continue;
+                }
+                ControllerMessagesList.Add(data);
                 CanCodeToData[data.CANCode] = data;
                 AllMessagesMnemonic.Add(data.Mnemonic);
 
