@@ -663,7 +663,7 @@ namespace OscilloscopeLibrary
 
         public void SetRecordingData(RcordingDataContainer data)
         {
-            SetRecordingData(data);
+            SetRecordingDataGeneral(data);
             Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
             {
                 TriggerSetRecordingData(data);
