@@ -88,7 +88,7 @@ namespace OscilloscopeLibrary
 
 
         private List<ChartData> m_ExternalChartDataList = null;
-        private ChartListPropertiesHandler.ChartsOrder m_ExternalChartsOrder = null;
+        private ChartListPropertiesHandler.ChartsOrder? m_ExternalChartsOrder = null;
 
         #endregion
 
