@@ -88,7 +88,7 @@ namespace OscilloscopeLibrary
 
 
         private List<ChartData> m_ExternalChartDataList = null;
-        private ChartListPropertiesHandler.ChartsOrder m_ExternalChartsOrder = null;
+        private ChartListPropertiesHandler.ChartsOrder? m_ExternalChartsOrder = null;
 
         #endregion
 
@@ -151,70 +151,6 @@ namespace OscilloscopeLibrary
         bool m_bcom_TriggerPositionFlage = false;
 
         public static DataRecording instance;
-
-        #region Controls
-
-        internal System.Windows.Controls.Canvas CanvasRecordingPeriod;
-        internal System.Windows.Controls.TextBox TBOX_RecordingPeriod;
-        internal System.Windows.Controls.TextBox TBOX_RecordingGap;
-        internal System.Windows.Controls.Canvas CanvasTrigger;
-        internal System.Windows.Controls.Button BTN_Select;
-        internal System.Windows.Controls.TextBox TBOX_TriggerSource;
-        internal System.Windows.Controls.TextBox TBOX_TriggerMask;
-        internal System.Windows.Controls.ComboBox CBOX_TriggerType;
-        internal System.Windows.Controls.TextBox TBOX_TriggerPosition;
-        internal FenreRelUserControl.AxisComboBox CBOX_SelectAxis;
-        internal System.Windows.Controls.TextBox TBOX_SelectIndex;
-        internal System.Windows.Controls.Label LABLE_SelectIndexRange;
-        internal System.Windows.Controls.ComboBox CBOX_SelectMessagesCategory;
-        internal System.Windows.Controls.ComboBox CBOX_SelectMessages;
-        internal ChartListPropertiesHandler ChartListPropertiesHandler;
-        internal System.Windows.Controls.Button BTN_ApplyChanges;
-        internal System.Windows.Controls.Button BTN_CancelChanges;
-        internal ChartListContainer ChartListContainer;
-        internal System.Windows.Controls.Canvas CanvasOperation;
-        internal System.Windows.Controls.Button BTN_StartRecordingAndShowGraph;
-        internal System.Windows.Controls.CheckBox CHECK_ContinueRecording;
-        internal System.Windows.Controls.CheckBox CHECK_AutoRecording;
-        internal System.Windows.Controls.CheckBox CHECK_FreezeAxes;
-        internal System.Windows.Controls.Button BTN_StartRecording;
-        internal System.Windows.Controls.Button BTN_Upload;
-        internal System.Windows.Controls.Button BTN_ForceTrigger;
-        internal System.Windows.Controls.Button BTN_Stop;
-        internal System.Windows.Controls.Label TBOX_Status;
-        internal System.Windows.Controls.Button btn_ContinueRecording;
-        internal System.Windows.Controls.ProgressBar progressBar;
-        internal System.Windows.Controls.Label lbtt;
-        internal System.Windows.Controls.Label lbsi;
-        internal System.Windows.Controls.ComboBox com_RecordingPeriod;
-        internal System.Windows.Controls.TextBox RecordingPeriodcomboboxTextBox;
-        internal System.Windows.Controls.ComboBox com_RecordingGapCanWrite;
-        internal System.Windows.Controls.ComboBox com_RecordingGap;
-        internal System.Windows.Controls.Label lbtp2;
-        internal System.Windows.Controls.ComboBox com_TriggerPosition;
-        internal System.Windows.Controls.Label lbtv;
-        internal System.Windows.Controls.Label lbav;
-        internal System.Windows.Controls.TextBox TBOX_TriggerValue;
-        internal System.Windows.Controls.TextBox TBOX_ArrayValue;
-        internal System.Windows.Controls.Label lbts;
-        internal System.Windows.Controls.Label lbtc;
-        internal System.Windows.Controls.Label Labelcom_sortDown;
-        internal System.Windows.Controls.ComboBox com_sort;
-        internal System.Windows.Controls.ComboBox com_Single;
-        internal System.Windows.Controls.Button BTN_Maptable;
-        internal System.Windows.Controls.Button BTN_MaptableReset;
-        internal System.Windows.Controls.Button BTN_GETDATA;
-        internal System.Windows.Controls.Button BTN_Input;
-        internal System.Windows.Controls.Label lab_Count;
-        internal System.Windows.Controls.Label lboc;
-        internal System.Windows.Controls.ComboBox CBOX_MutiOsci;
-        internal System.Windows.Controls.Label lbsj;
-        internal System.Windows.Controls.TextBox TBOX_tt;
-        internal System.Windows.Controls.Label lbnum;
-        internal System.Windows.Controls.TextBox TBOX_tt_Copy;
-        internal System.Windows.Controls.Label lbtp2_Copy;
-
-        #endregion
 
         /// <summary>
         /// Builds the chart layout from the template, or from the default chart when no template is
