@@ -473,7 +473,7 @@ namespace OscilloscopeLibrary
             bool isWE = false;
             if (m_Marker != null)
             {
-                bool isRefresh = m_Marker.Marker_MouseMoveEvent(sender, e, out isWE);
+                bool isRefresh = m_Marker.Marker_MouseMoveEvent(sender, e, ref isWE);
                 if (m_Marker.MarkersType == GraphMarkersType.Vetical)
                 {
                     m_ZedGraphControl.IsSizeWECursor = isWE;
@@ -493,7 +493,7 @@ namespace OscilloscopeLibrary
             if (m_Riders != null)
             {
                 bool isWE1 = false;
-                bool isRefresh = m_Riders.Marker_MouseMoveEvent(sender, e, out isWE1);
+                bool isRefresh = m_Riders.Marker_MouseMoveEvent(sender, e, ref isWE1);
                 if (!isWE && !isWE1)
                 {
                     m_ZedGraphControl.IsSizeWECursor = false;

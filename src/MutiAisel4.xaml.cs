@@ -14,6 +14,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using FenreRelServoForUserTools;
+using ZedGraph;
 
 namespace OscilloscopeLibrary
 {
