@@ -1440,6 +1440,12 @@ namespace OscilloscopeLibrary
                 }
                 else
                 {
+                    // The markers shown so far are taken down first, as SetMarker does, so a change
+                    // of type or place does not leave the old lines on the pane.
+                    if (m_Marker != null)
+                    {
+                        m_Marker.Clear();
+                    }
                     m_Marker = new Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);
                     m_Marker.MarkersDeltaChanged += MarkersDeltaChangedHandler;
                     m_Marker.UpdateDeltaChanged();
