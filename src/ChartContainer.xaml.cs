@@ -380,8 +380,8 @@ namespace OscilloscopeLibrary
                         }
 
                         List<double> xAxisDataSource = null;
-                        // Null when there is no shared X axis; the loop over it when saving
-                        // original data then throws and ends in the catch below.
+                        // Null when there is no shared X axis; the original X data is then the X
+                        // list that AddLine draws the line against.
                         if (m_ChartData.ChartXAxis != null)
                             xAxisDataSource = m_ChartData.ChartXAxis.Data;
 
@@ -399,7 +399,7 @@ namespace OscilloscopeLibrary
                             colorIndex++;
 
                             //保存原始数据
-                            foreach (double x in xAxisDataSource)
+                            foreach (double x in xAxisDataSource ?? x2AxisDataSource)
                             {
                                 Parameter.xAxisDataOrignal.Add(x);
                             }
@@ -502,7 +502,7 @@ namespace OscilloscopeLibrary
                                                         dataSource.Title, dataSource.LineStyle, isX2Axis, x2AxisDataSource);
                             }
                             //保存曲线原始数据（不做筛选 原始数据：最原始的数据）
-                            foreach (double x in xAxisDataSource)
+                            foreach (double x in xAxisDataSource ?? x2AxisDataSource)
                             {
                                 Parameter.xAxisDataOrignal.Add(x);
                             }
