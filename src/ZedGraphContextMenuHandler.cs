@@ -74,8 +74,8 @@ namespace OscilloscopeLibrary
 			{
 				picgraphmenu.Text = "Save Image As";
 			}
-            // Of the handlers in this class, only these three are attached to menu items; the
-            // zoom, marker and rider handlers are never added to the menu here.
+            // Of the handlers in this class, only these three and Properties are attached to menu
+            // items; the zoom, marker and rider handlers are never added to the menu here.
             picgraphmenu.Click += PIC;
             menuStrip.Items.Add(picgraphmenu);
             //##########
@@ -92,6 +92,17 @@ namespace OscilloscopeLibrary
 			}
             Copy_pic_menu.Click += test_t;
             menuStrip.Items.Add(Copy_pic_menu);
+            //##########
+            // The Properties item is offered only on charts whose properties may be changed.
+            if (IsPropertiesEnabled)
+            {
+                ToolStripMenuItem propertiesmenu = new ToolStripMenuItem();
+                propertiesmenu.Name = "properties";
+                propertiesmenu.Tag = "properties";
+                propertiesmenu.Text = Parameter.comboboxStyle == false ? "属性" : "Properties";
+                propertiesmenu.Click += ContextMenu_Properties;
+                menuStrip.Items.Add(propertiesmenu);
+            }
         }
 
 		  //#####
