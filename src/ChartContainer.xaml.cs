@@ -583,6 +583,9 @@ namespace OscilloscopeLibrary
                     ZGRAPH_Wrapper.ZedGraphMouseUpEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseUpEvent);
                     ZGRAPH_Wrapper.ZedGraphMouseDownEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseDownEvent);
 
+                    // Removed first, so one Properties click raises PropertiesEvent once however
+                    // often the chart data is set.
+                    ZGRAPH_Wrapper.PropertiesEvent -= new SimpleEvent(PropertiesEventHandler);
                     ZGRAPH_Wrapper.PropertiesEvent += new SimpleEvent(PropertiesEventHandler);
                     ZGRAPH_Wrapper.ZoomModeChangedEvent += new SimpleEvent(ZoomModeChangedEventHandler);
                     ZGRAPH_Wrapper.MarkersSetEvent += new MarkersDeltaChangedEvent(MarkersSetEventHandler);

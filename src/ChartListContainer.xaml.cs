@@ -1084,7 +1084,9 @@ delegate ()
             {
                 ChartContainerControl.ContainerChartData = chartData;
                 // Handlers are added with +=, so each call subscribes again and events are then
-                // delivered once per call made.
+                // delivered once per call made; the properties handler alone is removed first, so
+                // one request opens one properties dialog.
+                ChartContainerControl.PropertiesEvent -= new ChartDataEvent(GoToChartProperties);
                 ChartContainerControl.PropertiesEvent += new ChartDataEvent(GoToChartProperties);
                 ChartContainerControl.ZedGraphMouseMoveEvent += new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseMoveEvent);
                 ChartContainerControl.ZedGraphMouseUpEvent += new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseUpEvent);
