@@ -156,8 +156,8 @@ namespace OscilloscopeLibrary
                 return;
 
             // Places the path on the clipboard in FileDrop format, so pasting in a file window
-            // copies the file rather than the image.
-            IDataObject data = new DataObject(DataFormats.FileDrop, files);
+            // copies the file rather than the image. FileDrop holds a list of full paths.
+            IDataObject data = new DataObject(DataFormats.FileDrop, new string[] { Path.GetFullPath(files) });
             System.IO.MemoryStream dropEffect = new System.IO.MemoryStream(4);
             byte[] moveEffect = new byte[] { 0x02, 0x00, 0x00, 0x00 }; //move   0x02  
             byte[] copyEffect = new byte[] { 0x05, 0x00, 0x00, 0x00 }; //复制文件 0x05  
