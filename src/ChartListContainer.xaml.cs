@@ -1179,8 +1179,8 @@ delegate ()
             {
                 return;
             }
-            // With frozen axes the current zoom is saved before reinitialising and restored
-            // afterwards, in chart order.
+            // With frozen axes the zoom of the one chart container is saved before reinitialising
+            // and restored after each chart is set into it.
             if (this.IsFreezAxes)
             {
                 m_PreviouseChartZoomRect = new List<RectangleF>();
@@ -1191,13 +1191,12 @@ delegate ()
                 m_PreviouseChartZoomRect = null;
             }
             ClearMainCanvas();
-            int ind = 0;
             foreach (ChartData chartDataInst in LoadedGraphsData.Instance[this.GraphParent].ChartDataList)
             {
                 InitChartContainer(chartDataInst);
                 if (m_PreviouseChartZoomRect != null)
                 {
-                    ChartContainerControl.CurrentZoom = m_PreviouseChartZoomRect[ind++];
+                    ChartContainerControl.CurrentZoom = m_PreviouseChartZoomRect[0];
                 }
             }
             OrderCharts();
