@@ -805,7 +805,7 @@ namespace OscilloscopeLibrary
                 }
                 else if (ridersElement.Name == "RidersPosition")
                 {
-                    if (ridersXmlElement.HasChildNodes == false)
+                    if (ridersElement.HasChildNodes == false)
                     {
                         return;
                     }
