@@ -894,6 +894,7 @@ namespace OscilloscopeLibrary
             if (Parameter.open == "")
             {
                 Parameter.open = "open";
+                tdStatus = true;
                 // Settings loop that runs while tdStatus is true. All of its work happens inside
                 // Dispatcher.Invoke because it reads and writes WPF controls. Every second it
                 // handles pending recStat requests and writes the two trigger-source selections
