@@ -247,12 +247,12 @@ namespace OscilloscopeLibrary
 
                     // The category and single-parameter combo boxes are synced only for sources
                     // listed in the lookup tables. Other sources leave them as they were.
-                    if (m_dicEN_ToSelectIndexParameters.Keys.Contains(TBOX_TriggerSource.Text))
+                    if (m_dicEN_CHParameters.Keys.Contains(TBOX_TriggerSource.Text))
                     {
                         // Two lookups are chained: parameter text to category name, then category
-                        // name to combo index.
+                        // name to combo index. The index within the category is keyed by mnemonic.
                         com_sort.SelectedIndex = m_dicParameterCategory[m_dicEN_CHParameters[TBOX_TriggerSource.Text]];
-                        com_Single.SelectedIndex = m_dicEN_ToSelectIndexParameters[TBOX_TriggerSource.Text];
+                        com_Single.SelectedIndex = m_dicEN_ToSelectIndexParameters[parameter.ParameterFullData.Mnemonic];
                         m_bcom_SingleFlage = true;
                     }
                 }
