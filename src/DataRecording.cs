@@ -164,7 +164,7 @@ namespace OscilloscopeLibrary
 
                 char ch = value[0];
                 ch = (char)(ch - 'A');
-                Int32.TryParse(ch.ToString(), out int axis);
+                int axis = ch;
 
                 CBOX_SelectAxis.SelectedIndex = axis;
             }

@@ -184,8 +184,7 @@ namespace OscilloscopeLibrary
                 {
                     char letter = value[0];
                     letter = (char)(letter - 'A');
-                    int index;
-                    int.TryParse(letter.ToString(), out index);
+                    int index = letter;
                     this.CBOX_SelectAxis.SelectedIndex = index;
                 }
             }
