@@ -55,6 +55,7 @@ namespace OscilloscopeLibrary
                         {
                             if (category.CategoryName == "All")
                             {
+                                CBOX_SelectMessagesCategory.SelectedIndex = i;
                             }
                         }
                     }
@@ -90,6 +91,7 @@ namespace OscilloscopeLibrary
                     {
                         if (category.CategoryName == "All")
                         {
+                            CBOX_SelectMessagesCategory.SelectedIndex = i;
                             break;
                         }
                     }
