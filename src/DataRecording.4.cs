@@ -721,8 +721,7 @@ namespace OscilloscopeLibrary
             return;
         }
         /// <summary>
-        /// Index 10 has no case, so selecting it leaves the texts unchanged; index 6 updates only
-        /// TBOX_RecordingPeriod.
+        /// Index 10 has no case, so selecting it leaves the texts unchanged.
         /// </summary>
         private void com_RecordingPeriod_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -755,6 +754,7 @@ namespace OscilloscopeLibrary
                     break;//2
                 case 6:
                     TBOX_RecordingPeriod.Text = "5";
+                    TBOX_tt.Text = "5[sec]";
                     break;//5
                 case 7:
                     TBOX_RecordingPeriod.Text = "10";
