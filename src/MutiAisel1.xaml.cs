@@ -94,7 +94,7 @@ namespace OscilloscopeLibrary
             {
                 while (true)
                 {
-                    if (FenreRelCommunications.Parameter.multiOsciOrder)
+                    if (FenreRelCommunications.Parameter.MutiOsciOrder[0])
                     {
                         if (!FenreRelCommunications.Parameter.isTHC)
                         {
@@ -2441,11 +2441,17 @@ namespace OscilloscopeLibrary
 
             myPane.AddCurve("", tmpPointPairList, Color.Red, SymbolType.None);
             //添加鼠标事件便于测量
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             myPane.Title.IsVisible = false;

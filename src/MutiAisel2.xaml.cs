@@ -93,7 +93,7 @@ namespace OscilloscopeLibrary
             {
                 while (true)
                 {
-                    if (Parameter.multiOsciOrder == true)
+                    if (Parameter.MutiOsciOrder[1] == true)
                     {
                         if (!Parameter.isTHC)
                         {
@@ -2291,11 +2291,17 @@ namespace OscilloscopeLibrary
 
             LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  

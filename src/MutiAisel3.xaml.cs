@@ -115,14 +115,14 @@ namespace OscilloscopeLibrary
       m_IsSimulatingMouseEvent = false;
       m_IsRealMouseEvent = false;
 
-      // Background polling loop: once a second, while Parameter.multiOsciOrder is set, the chart
-      // is rebuilt from the recorded data. The thread is marked as background, so it does not keep
+      // Background polling loop: once a second, while the page's order flag for this pane,
+      // Parameter.MutiOsciOrder[2], is set, the chart is rebuilt from the recorded data. The thread is marked as background, so it does not keep
       // the process alive. It never exits and keeps running for the life of the process.
       new Thread(new ThreadStart(() =>
             {
                 while (true)
                 {
-                    if (Parameter.multiOsciOrder == true)
+                    if (Parameter.MutiOsciOrder[2] == true)
                     {
                         // ZedGraph and WPF objects belong to the UI thread, so ChartCreate is
                         // marshalled with Dispatcher.Invoke. Invoke blocks this thread until the

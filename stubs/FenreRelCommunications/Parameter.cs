@@ -92,7 +92,6 @@ namespace FenreRelCommunications
         public static int moveNum;
         public static bool[] MoveStatus = new bool[3];
         public static bool multichannel;
-        public static bool multiOsciOrder;
         public static bool[] MutiOsciOrder = new bool[4];
         public static bool NewParameter;
         public static bool NewParameter2;
