@@ -46,6 +46,28 @@ namespace OscilloscopeLibrary
             m_listLabelParameter.Add(lab_ParametersList2);
             m_listLabelParameter.Add(lab_ParametersList3);
             m_listLabelParameter.Add(lab_ParametersList4);
+            // The four panes share the X link: each pane's link events are passed on to the other
+            // panes. The panes' chart titles are alike, so the sending pane is named by reference.
+            ChartMutiAisel1.ZedGraphMouseMoveEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseMoveEvent(ChartMutiAisel1, xAxisTitle, e);
+            ChartMutiAisel1.ZedGraphMouseDownEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseDownEvent(ChartMutiAisel1, xAxisTitle, e);
+            ChartMutiAisel1.ZedGraphMouseUpEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseUpEvent(ChartMutiAisel1, xAxisTitle, e);
+            ChartMutiAisel1.SetConnectedXEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_SetConnectedXEvent(ChartMutiAisel1, xAxisTitle, e);
+            ChartMutiAisel1.ZoomEventForConnectedX += (chartName, xAxisTitle, zoomRect) => ToLinkedPanes_ZoomEventForConnectedX(ChartMutiAisel1, xAxisTitle, zoomRect);
+            ChartMutiAisel2.ZedGraphMouseMoveEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseMoveEvent(ChartMutiAisel2, xAxisTitle, e);
+            ChartMutiAisel2.ZedGraphMouseDownEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseDownEvent(ChartMutiAisel2, xAxisTitle, e);
+            ChartMutiAisel2.ZedGraphMouseUpEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseUpEvent(ChartMutiAisel2, xAxisTitle, e);
+            ChartMutiAisel2.SetConnectedXEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_SetConnectedXEvent(ChartMutiAisel2, xAxisTitle, e);
+            ChartMutiAisel2.ZoomEventForConnectedX += (chartName, xAxisTitle, zoomRect) => ToLinkedPanes_ZoomEventForConnectedX(ChartMutiAisel2, xAxisTitle, zoomRect);
+            ChartMutiAisel3.ZedGraphMouseMoveEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseMoveEvent(ChartMutiAisel3, xAxisTitle, e);
+            ChartMutiAisel3.ZedGraphMouseDownEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseDownEvent(ChartMutiAisel3, xAxisTitle, e);
+            ChartMutiAisel3.ZedGraphMouseUpEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseUpEvent(ChartMutiAisel3, xAxisTitle, e);
+            ChartMutiAisel3.SetConnectedXEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_SetConnectedXEvent(ChartMutiAisel3, xAxisTitle, e);
+            ChartMutiAisel3.ZoomEventForConnectedX += (chartName, xAxisTitle, zoomRect) => ToLinkedPanes_ZoomEventForConnectedX(ChartMutiAisel3, xAxisTitle, zoomRect);
+            ChartMutiAisel4.ZedGraphMouseMoveEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseMoveEvent(ChartMutiAisel4, xAxisTitle, e);
+            ChartMutiAisel4.ZedGraphMouseDownEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseDownEvent(ChartMutiAisel4, xAxisTitle, e);
+            ChartMutiAisel4.ZedGraphMouseUpEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_MouseUpEvent(ChartMutiAisel4, xAxisTitle, e);
+            ChartMutiAisel4.SetConnectedXEvent += (chartName, xAxisTitle, e) => ToLinkedPanes_SetConnectedXEvent(ChartMutiAisel4, xAxisTitle, e);
+            ChartMutiAisel4.ZoomEventForConnectedX += (chartName, xAxisTitle, zoomRect) => ToLinkedPanes_ZoomEventForConnectedX(ChartMutiAisel4, xAxisTitle, zoomRect);
             // Static handle to the most recently constructed control; a later instance replaces an
             // earlier one.
             instance = this;
@@ -1159,6 +1181,50 @@ delegate ()
                     ChartContainerControl.FromZedGraph_ZoomEventForConnectedX(zoomRect);
                 }
             }
+        }
+        /// <summary>
+        /// A pane follows the sending pane when it is another pane and has no X axis title or shares
+        /// the sender's, as the chart container does.
+        /// </summary>
+        private bool IsLinkedPane(object pane, string paneXAxisTitle, object sender, string xAxisTitle)
+        {
+            return pane != sender && (string.IsNullOrEmpty(paneXAxisTitle) || paneXAxisTitle == xAxisTitle);
+        }
+        private void ToLinkedPanes_MouseUpEvent(object sender, string xAxisTitle, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (IsLinkedPane(ChartMutiAisel1, ChartMutiAisel1.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel1.MouseUpEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel2, ChartMutiAisel2.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel2.MouseUpEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel3, ChartMutiAisel3.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel3.MouseUpEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel4, ChartMutiAisel4.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel4.MouseUpEventSimulation(e);
+        }
+        private void ToLinkedPanes_MouseDownEvent(object sender, string xAxisTitle, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (IsLinkedPane(ChartMutiAisel1, ChartMutiAisel1.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel1.MouseDownEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel2, ChartMutiAisel2.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel2.MouseDownEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel3, ChartMutiAisel3.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel3.MouseDownEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel4, ChartMutiAisel4.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel4.MouseDownEventSimulation(e);
+        }
+        private void ToLinkedPanes_MouseMoveEvent(object sender, string xAxisTitle, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (IsLinkedPane(ChartMutiAisel1, ChartMutiAisel1.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel1.MouseMoveEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel2, ChartMutiAisel2.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel2.MouseMoveEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel3, ChartMutiAisel3.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel3.MouseMoveEventSimulation(e);
+            if (IsLinkedPane(ChartMutiAisel4, ChartMutiAisel4.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel4.MouseMoveEventSimulation(e);
+        }
+        private void ToLinkedPanes_SetConnectedXEvent(object sender, string xAxisTitle, FenreRelSimpleEventArgs e)
+        {
+            bool connected = bool.Parse(e.Message);
+            if (IsLinkedPane(ChartMutiAisel1, ChartMutiAisel1.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel1.SetConntedXEventHandler(connected);
+            if (IsLinkedPane(ChartMutiAisel2, ChartMutiAisel2.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel2.SetConntedXEventHandler(connected);
+            if (IsLinkedPane(ChartMutiAisel3, ChartMutiAisel3.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel3.SetConntedXEventHandler(connected);
+            if (IsLinkedPane(ChartMutiAisel4, ChartMutiAisel4.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel4.SetConntedXEventHandler(connected);
+        }
+        private void ToLinkedPanes_ZoomEventForConnectedX(object sender, string xAxisTitle, RectangleF zoomRect)
+        {
+            if (IsLinkedPane(ChartMutiAisel1, ChartMutiAisel1.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel1.ZoomSimulation(zoomRect);
+            if (IsLinkedPane(ChartMutiAisel2, ChartMutiAisel2.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel2.ZoomSimulation(zoomRect);
+            if (IsLinkedPane(ChartMutiAisel3, ChartMutiAisel3.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel3.ZoomSimulation(zoomRect);
+            if (IsLinkedPane(ChartMutiAisel4, ChartMutiAisel4.X_AxisTitle, sender, xAxisTitle)) ChartMutiAisel4.ZoomSimulation(zoomRect);
         }
         /// <summary>
         /// The chart data is replaced only when the chart index matches; layout is refreshed in

@@ -74,8 +74,8 @@ namespace OscilloscopeLibrary
 			{
 				picgraphmenu.Text = "Save Image As";
 			}
-            // Of the handlers in this class, only these three and Properties are attached to menu
-            // items; the zoom, marker and rider handlers are never added to the menu here.
+            // Of the handlers in this class, only these three, Connected X and Properties are
+            // attached to menu items; the zoom, marker and rider handlers are never added here.
             picgraphmenu.Click += PIC;
             menuStrip.Items.Add(picgraphmenu);
             //##########
@@ -92,6 +92,14 @@ namespace OscilloscopeLibrary
 			}
             Copy_pic_menu.Click += test_t;
             menuStrip.Items.Add(Copy_pic_menu);
+            //##########
+            // Toggles this chart's X link; the (C) label shows it is on.
+            ToolStripMenuItem connectedXmenu = new ToolStripMenuItem();
+            connectedXmenu.Name = "connected_x";
+            connectedXmenu.Tag = "connected_x";
+            connectedXmenu.Text = Parameter.comboboxStyle == false ? "X轴联动" : "Connected X";
+            connectedXmenu.Click += ContextMenu_ConnectedX;
+            menuStrip.Items.Add(connectedXmenu);
             //##########
             // The Properties item is offered only on charts whose properties may be changed.
             if (IsPropertiesEnabled)
