@@ -15,9 +15,7 @@ namespace FenreRelCommunications
 {
     public enum CommTypes
     {
-        USB,
-        RS232,
-        Ethernet
+        USB
     }
 
     public class FenreRelCommHandler
