@@ -56,7 +56,8 @@ namespace FenreRelCommunications
 
         private FenreRelCommunication()
         {
-            // Answers go back in the order the messages came, on a thread of their own.
+            // Answers go back in the order the messages came, on a thread of their own, which is
+            // the only one that reads or writes the table.
             Thread answerThread = new Thread(() =>
             {
                 foreach (Action answer in m_Answers.GetConsumingEnumerable())
@@ -103,12 +104,7 @@ namespace FenreRelCommunications
             }
             m_Answers.Add(() =>
             {
-                string answer;
-                lock (m_Variables)
-                {
-                    answer = Execute(message);
-                }
-                handler(this, new CommunicatorEventArgs(CommunicatorEventArgs.EventType.MessageReceived, message, answer));
+                handler(this, new CommunicatorEventArgs(CommunicatorEventArgs.EventType.MessageReceived, message, Execute(message)));
             });
         }
 
