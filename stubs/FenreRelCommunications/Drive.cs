@@ -56,6 +56,10 @@ namespace FenreRelCommunications
 
         private FenreRelCommunication()
         {
+            // Like a drive switched on, it holds recording settings that the page's lists offer:
+            // a gap of 16 samples (1 ms at 16,000 per second) and 1000 points (1 s).
+            m_Variables["ARecGap"] = 16;
+            m_Variables["ARecLength"] = 1000;
             // Answers go back in the order the messages came, on a thread of their own, which is
             // the only one that reads or writes the table.
             Thread answerThread = new Thread(() =>
