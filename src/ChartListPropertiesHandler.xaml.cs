@@ -487,10 +487,12 @@ namespace OscilloscopeLibrary
 
         private void BTN_SaveAndUploadParam_Click(object sender, RoutedEventArgs e)
         {
-            // A non-null value marks that the next Save should also upload the drive parameters.
-            // The Save As flow below then replaces it with the chosen file path.
+            // A non-null value marks that the Save within Save As should also upload the drive
+            // parameters; Save As replaces it with the chosen file path. Once Save As returns, a
+            // cancelled dialog or an .xls leaves no upload pending for a later Save.
             m_FileToUploadParameters = "";
             BTN_SaveAs_Click(sender, new RoutedEventArgs());
+            m_FileToUploadParameters = null;
         }
 
         void UploadParametersEndedEventHandler(Object sender, FenreRelSimpleEventArgs e)

@@ -341,8 +341,8 @@ namespace OscilloscopeLibrary
 
             #region check title
 
-            // On a duplicate title nothing is saved, but BackToChartEvent still fires because no
-            // exception is thrown.
+            // On a duplicate title nothing is saved, and BTN_BackToChart_Click keeps the dialog
+            // open for another title.
             if (!IsChartTitleValid())
             {
                 // Parameter.comboboxStyle selects the English message; otherwise the Chinese
@@ -416,8 +416,8 @@ namespace OscilloscopeLibrary
         }
 
         /// <summary>
-        /// Applies the edits, then hands the chart back. An exception stops the return to the
-        /// chart.
+        /// Applies the edits, then hands the chart back. An exception or a duplicate title stops
+        /// the return to the chart.
         /// </summary>
         private void BTN_BackToChart_Click(object sender, RoutedEventArgs e)
         {
@@ -431,6 +431,8 @@ namespace OscilloscopeLibrary
                 System.Windows.Forms.MessageBox.Show(e1.Message, "提示");
                 return;
             }
+            if (m_ChartData != null && !IsChartTitleValid())
+                return;
 
             if (this.BackToChartEvent != null)
                 this.BackToChartEvent(this, new ChartData_EventArgs(this.PropetiesChartData));

@@ -333,8 +333,8 @@ namespace OscilloscopeLibrary
 
         private void EndProcess()
         {
-            // Ends a recording in any state. It stops the timer, marks the page as exitable and,
-            // if exit was requested, closes the control.
+            // Ends a recording or an Apply in any state. It stops the timer, clears the Apply flag,
+            // marks the page as exitable and, if exit was requested, closes the control.
             m_AutoRecordingTimer.Stop();
             m_IsErrorOcured = true;
             m_IsCanExitPage = true;
@@ -357,6 +357,7 @@ namespace OscilloscopeLibrary
                 m_WaitForRecordingToEnd = null;
             }
             m_IsRecording = false;
+            m_IsApplyChanges = false;
             Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
             {
             }));

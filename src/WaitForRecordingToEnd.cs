@@ -24,7 +24,7 @@ namespace OscilloscopeLibrary
         private System.Timers.Timer m_WaitForNextRequest;
         /// <summary>
         /// Starts at -1 and holds the last state code read from ARecStat; it is public, so callers
-        /// read it directly.
+        /// read it directly. Parameter.m_RecStatString keeps the same code as text for the page.
         /// </summary>
         public int m_RecordingStatus;
         
@@ -110,6 +110,7 @@ namespace OscilloscopeLibrary
             {
                 int.TryParse(valueString, out valueInt);
                 m_RecordingStatus = valueInt;
+                Parameter.m_RecStatString = valueInt.ToString();
                 string stateDescription = GetStateDescription(valueInt);
                 if (StateReceivedEvent != null)
                 {

@@ -24,6 +24,7 @@ namespace OscilloscopeLibrary.Tests
             }
             waiter.Stop();
             Assert.Equal(4, waiter.m_RecordingStatus);
+            Assert.Equal("4", FenreRelCommunications.Parameter.m_RecStatString);
         }
     }
 
