@@ -333,11 +333,14 @@ namespace OscilloscopeLibrary
             return true;
         }
 
-        private void UpdateChartData()
+        /// <summary>
+        /// False when the title is taken and nothing was saved.
+        /// </summary>
+        private bool UpdateChartData()
         {
             // Nothing has been loaded yet.
             if (m_ChartData == null)
-                return;
+                return true;
 
             #region check title
 
@@ -351,7 +354,7 @@ namespace OscilloscopeLibrary
                     System.Windows.Forms.MessageBox.Show("该文件名已经存在，请重新输入文件名");
                 else
                     System.Windows.Forms.MessageBox.Show("The file name already exists. Please re-enter the file name");
-                return;
+                return false;
             }
             m_ChartData.ChartTitle = this.TBOX_ChartTitle.Text;
 
@@ -373,7 +376,7 @@ namespace OscilloscopeLibrary
             // An empty target list returns here, so ChartLines, markers and riders are not updated
             // from the panel.
             if (LBOX_TargetVectorsList.Items.Count == 0)
-                return;
+                return true;
 
             if (m_ChartData.ChartLines == null)
                 m_ChartData.ChartLines = new List<ChartDataSource>();
@@ -413,6 +416,7 @@ namespace OscilloscopeLibrary
                 m_ChartData.GraphRidersData.RiderType = GraphRidersType.ShowConnectedRiders;
 
             #endregion Riders
+            return true;
         }
 
         /// <summary>
@@ -423,7 +427,8 @@ namespace OscilloscopeLibrary
         {
             try
             {
-                this.UpdateChartData();
+                if (!this.UpdateChartData())
+                    return;
             }
             catch (Exception e1)
             {
@@ -431,8 +436,6 @@ namespace OscilloscopeLibrary
                 System.Windows.Forms.MessageBox.Show(e1.Message, "提示");
                 return;
             }
-            if (m_ChartData != null && !IsChartTitleValid())
-                return;
 
             if (this.BackToChartEvent != null)
                 this.BackToChartEvent(this, new ChartData_EventArgs(this.PropetiesChartData));
