@@ -421,7 +421,7 @@ namespace OscilloscopeLibrary
         {
             // Adding a chart needs loaded data, because the new chart takes the first data source
             // as its X axis.
-            if (LoadedGraphsData.Instance.Count == 0)
+            if (!LoadedGraphsData.Instance.IsContains(GraphParent))
             {
                 return;
             }
