@@ -268,9 +268,9 @@ namespace OscilloscopeLibrary
 
         public int GetRecordingLength()
         {
-            // The sample gap keeps the +0.5 rounding offset here but is not cast to int, so the
-            // length below is divided by the unrounded value plus a half.
-            double everGap = RecordingGap / 1000 * FenreRelControllerIdentityContainer.Instance.CurrentLoopSampleRate + 0.5;
+            // The sample gap is rounded to a whole number of samples, as in GetRecordingGap, so
+            // the length below is divided by the gap actually sent.
+            double everGap = (int)(RecordingGap / 1000 * FenreRelControllerIdentityContainer.Instance.CurrentLoopSampleRate + 0.5);
             int length = (int)(RecordingPriod);
             // With a zero gap the length stays the period cast to int.
             if (everGap != 0)
