@@ -403,7 +403,7 @@ namespace OscilloscopeLibrary
             {
                 XDocument XDocMyCOM = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"FenreRelServoDriver\configFile\eRobs\Oscilloscope_Watch_Source_Profile\Custom_trigger_source_List_CN.xml"));
                 Dictionary<string, string> tDictionary = new Dictionary<string, string>();
-                GetElements(XDocMyCOM.Root.Elements(), tDictionary, "Left");
+                GetElements(XDocMyCOM.Root.Elements().Where(x => x.Name.LocalName != "Array"), tDictionary, "Left");
                 foreach (var item in tDictionary)
                 {
                     mOsciItem.Add(item.Value);
@@ -433,7 +433,7 @@ namespace OscilloscopeLibrary
             {
                 XDocument XDocMyCOM = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"FenreRelServoDriver\configFile\eRobs\Oscilloscope_Watch_Source_Profile\Custom_trigger_source_List_EN.xml"));
                 Dictionary<string, string> tDictionary = new Dictionary<string, string>();
-                GetElements(XDocMyCOM.Root.Elements(), tDictionary, "Left");
+                GetElements(XDocMyCOM.Root.Elements().Where(x => x.Name.LocalName != "Array"), tDictionary, "Left");
                 foreach (var item in tDictionary)
                 {
                     mOsciItem.Add(item.Value);
