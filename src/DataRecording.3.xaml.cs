@@ -558,7 +558,7 @@ namespace OscilloscopeLibrary
                 FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 
 
-                using (StreamWriter writer = new StreamWriter(FilePath))
+                using (StreamWriter writer = new StreamWriter(textpath))
                 {
                     writer.Write(array);
                 }
