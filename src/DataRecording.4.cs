@@ -75,9 +75,6 @@ namespace OscilloscopeLibrary
                                 if (j == List.Count-1)
                                 {
                                     NewCout = Math.Abs(List[Start + Cout] - List[Start]);
-                                    // Moving Start to the end of the list makes the do/while
-                                    // condition false, which ends the scan.
-                                    Start = Start + Cout;
                                     if (NewCout > End)
                                     {
                                         End = NewCout;
@@ -105,6 +102,9 @@ namespace OscilloscopeLibrary
                                             Parameter.cSection4[1] = Start + Cout;
                                         }
                                     }
+                                    // Moving Start to the end of the list makes the do/while
+                                    // condition false, which ends the scan.
+                                    Start = Start + Cout;
                                     break;
                                 }
                                 break;
