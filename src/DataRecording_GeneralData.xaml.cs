@@ -208,10 +208,9 @@ namespace OscilloscopeLibrary
         /// </summary>
         public int GetRecordingLength()
         {
-            // The + 0.5 is kept in gapCounts here rather than truncated. This differs from
-            // StartSendingDataToController, where the gap is truncated to whole cycles first, so
-            // the two results can differ slightly.
-            double gapCounts = RecordingGap / 1000 * FenreRelControllerIdentityContainer.Instance.CurrentLoopSampleRate + 0.5;
+            // gapCounts is truncated to whole cycles here, as in StartSendingDataToController, so
+            // the two results agree.
+            double gapCounts = (int)(RecordingGap / 1000 * FenreRelControllerIdentityContainer.Instance.CurrentLoopSampleRate + 0.5);
             int periodCount = (int)RecordingPriod;
 
             if (gapCounts != 0)
