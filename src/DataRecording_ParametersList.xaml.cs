@@ -130,6 +130,7 @@ namespace OscilloscopeLibrary
         {
             if (CBOX_ParametersList.SelectedIndex < 0) return;
             int selectedParamIndex = CBOX_ParametersList.SelectedIndex;
+            if (DATAREC_ParameterSelection.ParameterData == null) return;
 
             ParameterData newParam = new ParameterData();
             newParam.ParameterFullData = DATAREC_ParameterSelection.ParameterData;
