@@ -410,11 +410,10 @@ namespace OscilloscopeLibrary
 			(
 				delegate
 				{
-					// This expects TriggerSource to map to a known parameter, because ToString is
-					// called on the result without a null check.
+					// An unknown or zero TriggerSource maps to no parameter, so the box is left blank.
 					ParameterData sourceData = ParameterCanDescriptionHandler.ParameterDataFromCanDescription(data.TriggerSource);
 					TBOX_TriggerSource.DataContext = sourceData;
-					TBOX_TriggerSource.Text = sourceData.ToString();
+					TBOX_TriggerSource.Text = sourceData == null ? "" : sourceData.ToString();
 				}
 			));
 			TBOX_TriggerMask.Dispatcher.Invoke(DispatcherPriority.Normal, new Action
