@@ -178,9 +178,9 @@ namespace OscilloscopeLibrary
 
 			dataSourcesList.Add(timeDataSource);
 
-			// Fields 1 to 7 hold the ids of the recorded parameters. An id of 0 marks an unused
+			// Fields 1 to 4 hold the ids of the recorded parameters. An id of 0 marks an unused
 			// slot and gets no series. Series 0 is always the time axis.
-			for (int i = 1; i < 8 && i < recordedDataValues.Length; ++i)
+			for (int i = 1; i < 5 && i < recordedDataValues.Length; ++i)
 			{
 				int odjectId = 0;
 				int.TryParse(recordedDataValues[i], out odjectId);
@@ -352,6 +352,10 @@ namespace OscilloscopeLibrary
 			catch (Exception e)
 			{
                 ErrLog.WriteError(e.Message);
+				if (ErrorEvent != null)
+				{
+					ErrorEvent(this, new FenreRelSimpleEventArgs());
+				}
 			}
 		}
 
