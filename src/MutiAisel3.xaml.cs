@@ -913,6 +913,8 @@ namespace OscilloscopeLibrary
           List<double> pointsList = ((PointPairList)curveItem.Points).Select(
                                      pointPair => pointPair.Y ).ToList();
 
+          if ( pointsList.Count == 0 ) continue;
+
           if ( pointsList.Min() <= min )
           {
             min = pointsList.Min();
@@ -1267,8 +1269,13 @@ namespace OscilloscopeLibrary
         }
         else
         {
-          // The new markers take the place of the old ones without clearing them first. The values
+          // The new markers take the place of the old ones, which are cleared first. The values
           // given are used as the start positions.
+          if ( m_Marker != null )
+          {
+            m_Marker.MarkersDeltaChanged -= new MarkersDeltaChangedEvent( MarkersDeltaChangedHandler );
+            m_Marker.Clear();
+          }
           m_Marker = new Markers( m_ZedGraphControl.GraphPane,
                                   value.MarkersType,
                                   value.MajorX, value.MajorY,
@@ -2601,7 +2608,7 @@ namespace OscilloscopeLibrary
 
         myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
-        Y2Axis y5Axis = new Y2Axis();
+        Y2Axis y5Axis = GetY2AxisAt( myPane, myCurve3.YAxisIndex );
 
         y5Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
 
@@ -2686,10 +2693,10 @@ namespace OscilloscopeLibrary
 
         myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
-        Y2Axis y5Axis = new Y2Axis();
+        Y2Axis y5Axis = GetY2AxisAt( myPane, myCurve3.YAxisIndex );
         y5Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
 
-        Y2Axis y9Axis = new Y2Axis();
+        Y2Axis y9Axis = GetY2AxisAt( myPane, myCurve4.YAxisIndex );
         y9Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
 
         // Fill the chart background
@@ -2697,6 +2704,19 @@ namespace OscilloscopeLibrary
                Color.LightGoldenrodYellow, 45.0f);
 
         m_ZedGraphControl.AxisChange();
+    }
+
+    /// <summary>
+    /// Returns the Y2 axis at the given index, adding axes to the pane until that index exists.
+    /// </summary>
+    private static Y2Axis GetY2AxisAt( GraphPane pane, int index )
+    {
+      while ( pane.Y2AxisList.Count <= index )
+      {
+        pane.Y2AxisList.Add( new Y2Axis() );
+      }
+
+      return pane.Y2AxisList[index];
     }
 
     /// <summary>
