@@ -68,10 +68,17 @@ namespace OscilloscopeLibrary
                 return;
             }
 
+            // Each chart matches its lines against its own copy of the recorded list, and the
+            // caller's list then holds what the charts' lists hold.
+            List<ChartDataSource> chartsDataSourceList = new List<ChartDataSource>();
             foreach (ChartData chartData in newChartDataList)
             {
-                SetChartDataSources(isShowTemplateLine, recordedDataSourceList, chartData);
+                List<ChartDataSource> chartDataSourceList = new List<ChartDataSource>(recordedDataSourceList);
+                SetChartDataSources(isShowTemplateLine, chartDataSourceList, chartData);
+                chartsDataSourceList.AddRange(chartDataSourceList.Except(chartsDataSourceList).ToList());
             }
+            recordedDataSourceList.Clear();
+            recordedDataSourceList.AddRange(chartsDataSourceList);
 
             CheckIfZoomMatchDataSources(ref newChartDataList);
             CheckIfMarkersMatchDataSources(ref newChartDataList);
@@ -191,9 +198,8 @@ namespace OscilloscopeLibrary
                 }
             }
 
-            // When copies were made, the chart lines and the caller's source list are both
-            // replaced by the X axis plus the new lines. A later chart in the same loop then
-            // matches only against these.
+            // When copies were made, the chart lines and the given source list are both
+            // replaced by the X axis plus the new lines.
             if (copyChartsdataSourcesList.Count > 0)
             {
                 chartData.ChartLines.Clear();
