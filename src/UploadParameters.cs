@@ -138,12 +138,13 @@ namespace OscilloscopeLibrary
             // The prompt and carriage return are stripped before the reply is checked or parsed.
             string rcvMessage = e.MessageFromController.Trim(new char[2] { '>', '\r' });
 
-            // On an error reply the upload stops. The file is not closed and no end event is
+            // On an error reply the upload stops. The file is closed and no end event is
             // raised.
             if (rcvMessage.ToUpper().Contains("ERR") == true)
             {
                 Services pcSuiteServices = new Services();
                 pcSuiteServices.HandlerErrorFromController(e, null);
+                m_ParametersFileWriter.Close();
                 if (ErrorEvent != null)
                 {
                     ErrorEvent(this, new FenreRelSimpleEventArgs());
