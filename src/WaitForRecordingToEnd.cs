@@ -39,6 +39,7 @@ namespace OscilloscopeLibrary
             // A pause of 200 ms between the end of one progress reply and the next ARecStat
             // request.
             m_WaitForNextRequest.Interval = 200;
+            m_WaitForNextRequest.AutoReset = false;
             m_WaitForNextRequest.Elapsed += TimerHandle;
         }
         //#####
@@ -89,11 +90,12 @@ namespace OscilloscopeLibrary
             {
                 return;
             }
-            // The code does not return after HandleError, so an error reply still goes through the
-            // parsing below.
+            // The code returns after HandleError, so an error reply does not go through the
+            // parsing below and polling stops.
             if (e.MessageFromController.Contains("ERR"))
             {
                 HandleError(e);
+                return;
             }
             char[] cutChars = new char[] { '\r', '>' };
             string valueString = e.MessageFromController.Trim(cutChars);

@@ -26,6 +26,29 @@ namespace OscilloscopeLibrary.Tests
             Assert.Equal(4, waiter.m_RecordingStatus);
             Assert.Equal("4", FenreRelCommunications.Parameter.m_RecStatString);
         }
+
+        [Fact]
+        public void PollingEndsWithTheRecording()
+        {
+            Drive.Send("ARecStat=3");
+
+            WaitForRecordingToEnd waiter = new WaitForRecordingToEnd();
+            int endings = 0;
+            using (ManualResetEventSlim polled = new ManualResetEventSlim())
+            using (ManualResetEventSlim ended = new ManualResetEventSlim())
+            {
+                waiter.NumberOfPointsSavedReceivedEvent += (sender, e) => polled.Set();
+                waiter.RecordingEndedEvent += (sender, e) => { Interlocked.Increment(ref endings); ended.Set(); };
+                waiter.Start();
+                Assert.True(polled.Wait(5000));
+                Drive.Send("ARecStat=4");
+
+                Assert.True(ended.Wait(5000));
+                Thread.Sleep(1000);
+            }
+            waiter.Stop();
+            Assert.Equal(1, endings);
+        }
     }
 
     public class UploadParametersTests
