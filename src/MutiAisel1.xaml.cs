@@ -2226,8 +2226,8 @@ namespace OscilloscopeLibrary
             //Y2 Axis
             myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
-            //Y3 Axis  can't find
-            Y2Axis YAxisIndex = new Y2Axis();
+            //Y3 Axis
+            Y2Axis YAxisIndex = MutiAisel3.GetY2AxisAt(myPane, Curve1_3.YAxisIndex);
             YAxisIndex.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
 
             myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45f);
@@ -2300,10 +2300,10 @@ namespace OscilloscopeLibrary
             //Y2 Axis
             myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
-            //Y3 Axis  can't find
-            Y2Axis YAxisIndex = new Y2Axis();
+            //Y3 Axis
+            Y2Axis YAxisIndex = MutiAisel3.GetY2AxisAt(myPane, Curve1_3.YAxisIndex);
             YAxisIndex.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
-            Y2Axis YAxisIndex2 = new Y2Axis();
+            Y2Axis YAxisIndex2 = MutiAisel3.GetY2AxisAt(myPane, Curve1_4.YAxisIndex);
             YAxisIndex2.Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
 
             myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45f);

@@ -2073,7 +2073,7 @@ namespace OscilloscopeLibrary
 
             panel.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
 
-            new Y2Axis().Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(panel, curveItem3.YAxisIndex).Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
 
             // Fill the axis background with a gradient
             panel.Chart.Fill = new Fill(System.Drawing.Color.White, System.Drawing.Color.LightGoldenrodYellow, 45.0f);
@@ -2153,9 +2153,9 @@ namespace OscilloscopeLibrary
 
             panel.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
 
-            new Y2Axis().Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(panel, curveItem3.YAxisIndex).Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
 
-            new Y2Axis().Scale.Max = Parameter.yAxisList4MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(panel, curveItem4.YAxisIndex).Scale.Max = Parameter.yAxisList4MutiY.Max() * 1.1;
 
             // Fill the axis background with a gradient
             panel.Chart.Fill = new Fill(System.Drawing.Color.White, System.Drawing.Color.LightGoldenrodYellow, 45.0f);

@@ -2709,7 +2709,7 @@ namespace OscilloscopeLibrary
     /// <summary>
     /// Returns the Y2 axis at the given index, adding axes to the pane until that index exists.
     /// </summary>
-    private static Y2Axis GetY2AxisAt( GraphPane pane, int index )
+    internal static Y2Axis GetY2AxisAt( GraphPane pane, int index )
     {
       while ( pane.Y2AxisList.Count <= index )
       {

@@ -1729,8 +1729,7 @@ namespace OscilloscopeLibrary
 
             myPane.YAxis.Scale.Max = FenreRelCommunications.Parameter.yAxisList1MutiY.Max() * 1.1;
             myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
-            // Sets the max on a new axis that is not in the pane.
-            new ZedGraph.Y2Axis().Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, myCurve3.YAxisIndex).Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
             myPane.Chart.Fill = new ZedGraph.Fill(System.Drawing.Color.White, System.Drawing.Color.LightGoldenrodYellow, 45.0F);
             m_ZedGraphControl.AxisChange();
         }
@@ -1794,8 +1793,8 @@ namespace OscilloscopeLibrary
 
             myPane.YAxis.Scale.Max = FenreRelCommunications.Parameter.yAxisList1MutiY.Max() * 1.1;
             myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
-            new ZedGraph.Y2Axis().Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
-            new ZedGraph.Y2Axis().Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, myCurve3.YAxisIndex).Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, myCurve4.YAxisIndex).Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
             myPane.Chart.Fill = new ZedGraph.Fill(System.Drawing.Color.White, System.Drawing.Color.LightGoldenrodYellow, 45.0F);
             m_ZedGraphControl.AxisChange();
         }

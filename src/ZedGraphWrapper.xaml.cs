@@ -2088,7 +2088,7 @@ namespace OscilloscopeLibrary
 
             myPane.YAxis.Scale.Max = Parameter.yAxisList1MutiY.Max() * 1.1;
             myPane.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
-            Y2Axis temp = new Y2Axis();
+            Y2Axis temp = MutiAisel3.GetY2AxisAt(myPane, Curve3.YAxisIndex);
             temp.Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
 
 
@@ -2164,9 +2164,9 @@ namespace OscilloscopeLibrary
 
             myPane.YAxis.Scale.Max = Parameter.yAxisList1MutiY.Max() * 1.1;
             myPane.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
-            Y2Axis temp = new Y2Axis();
+            Y2Axis temp = MutiAisel3.GetY2AxisAt(myPane, Curve3.YAxisIndex);
             temp.Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
-            Y2Axis temp2 = new Y2Axis();
+            Y2Axis temp2 = MutiAisel3.GetY2AxisAt(myPane, Curve4.YAxisIndex);
             temp2.Scale.Max = Parameter.yAxisList4MutiY.Max() * 1.1;
 
 
