@@ -878,7 +878,7 @@ namespace OscilloscopeLibrary
                 foreach (CurveItem item in m_ZedGraphControl.GraphPane.CurveList)
                 {
                     List<double> yList = (from pointPair in ((PointPairList)item.Points) select pointPair.Y).ToList();
-                    // Min() and Max() throw on a curve with no points.
+                    if (yList.Count == 0) continue;
                     if (yList.Min() <= min) min = yList.Min();
                     if (yList.Max() >= max) max = yList.Max();
                 }
@@ -1171,7 +1171,12 @@ namespace OscilloscopeLibrary
                     m_ZedGraphContextMenuHandler.MarkersType = value.MarkersType;
                     return;
                 }
-                // Markers are rebuilt at the saved positions rather than the default ones.
+                // Markers are rebuilt at the saved positions rather than the default ones, after
+                // the old ones are taken down.
+                if (m_Marker != null)
+                {
+                    m_Marker.Clear();
+                }
                 m_Marker = new Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);
                 m_Marker.MarkersDeltaChanged += new MarkersDeltaChangedEvent(MarkersDeltaChangedHandler);
                 m_Marker.UpdateDeltaChanged();

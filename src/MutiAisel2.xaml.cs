@@ -736,6 +736,7 @@ namespace OscilloscopeLibrary
                 foreach (var curve in m_ZedGraphControl.GraphPane.CurveList)
                 {
                     var arrays = (curve.Points as PointPairList).Select(pointPair => pointPair.Y).ToList();
+                    if (arrays.Count == 0) continue;
                     if (arrays.Min() <= minValue)
                     {
                         minValue = arrays.Min();
@@ -1012,6 +1013,10 @@ namespace OscilloscopeLibrary
                     return;
                 }
 
+                if (m_Marker != null)
+                {
+                    m_Marker.Clear();
+                }
                 m_Marker = new Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);
                 m_Marker.MarkersDeltaChanged += MarkersDeltaChangedHandler;
                 m_Marker.UpdateDeltaChanged();

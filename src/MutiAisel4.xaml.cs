@@ -736,7 +736,7 @@ namespace OscilloscopeLibrary
                 foreach (ZedGraph.CurveItem item in m_ZedGraphControl.GraphPane.CurveList)
                 {
                     List<double> pointList = ((ZedGraph.PointPairList)item.Points).Select(pointPair => pointPair.Y).ToList();
-                    // Min() and Max() throw on a curve with no points.
+                    if (pointList.Count == 0) continue;
                     if (pointList.Min() <= minValue)
                     {
                         minValue = pointList.Min();
@@ -1001,6 +1001,10 @@ namespace OscilloscopeLibrary
                     m_ZedGraphContextMenuHandler.MarkersType = value.MarkersType;
                     
                     return;
+                }
+                if (m_Marker != null)
+                {
+                    m_Marker.Clear();
                 }
                 m_Marker = new ZedGraph.Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);
                 m_Marker.MarkersDeltaChanged += MarkersDeltaChangedHandler;

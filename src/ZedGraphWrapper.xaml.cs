@@ -1054,6 +1054,7 @@ namespace OscilloscopeLibrary
                 foreach (CurveItem curveItem in m_ZedGraphControl.GraphPane.CurveList)
                 {
                     List<double> curvesYAxis = (curveItem.Points as PointPairList).Select(pointPair => pointPair.Y).ToList();
+                    if (curvesYAxis.Count == 0) continue;
                     if (curvesYAxis.Min() <= yMin)
                     {
                         yMin = curvesYAxis.Min();
