@@ -81,8 +81,7 @@ namespace FenreRelCommunications
 
         public void UnRegister(ulong communicatorId)
         {
-            CommunicatorEvent removed;
-            m_Listeners.TryRemove(communicatorId, out removed);
+            m_Listeners.TryRemove(communicatorId, out _);
         }
 
         /// <summary>
@@ -179,7 +178,7 @@ namespace FenreRelCommunications
             int[] parameters = Enumerable.Range(1, 4).Select(i => Get("ARecParam[" + i + "]")).ToArray();
             int[] header = new int[HeaderLength];
             header[0] = length;
-            Array.Copy(parameters, 0, header, 1, 4);
+            Array.Copy(parameters, 0, header, 1, parameters.Length);
             header[9] = length;
             header[10] = Get("ARecGap");
             header[11] = Get("ARecTrigSrc");

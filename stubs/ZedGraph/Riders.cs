@@ -146,8 +146,8 @@ namespace ZedGraph
                 return false;
             }
 
-            double x, y;
-            m_Pane.ReverseTransform(new PointF(e.X, e.Y), out x, out y);
+            double x;
+            m_Pane.ReverseTransform(new PointF(e.X, e.Y), out x, out _);
             PointPair point = NearestPoint(m_Pane.CurveList[m_DraggedCurve], x);
             if (point != null)
             {

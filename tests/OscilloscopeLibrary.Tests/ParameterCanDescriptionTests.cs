@@ -9,14 +9,14 @@ namespace OscilloscopeLibrary.Tests
         [Fact]
         public void DescriptionDecodesBackToMnemonicAxisAndIndex()
         {
-            ParameterData array = new ParameterData
+            ParameterData arrayParameter = new ParameterData
             {
                 ParameterAxis = "C",
                 ParameterIndex = 3,
                 ParameterFullData = FenreRelControllerDataContainer.Instance.MnemonicToData["UA"],
             };
 
-            int description = ParameterCanDescriptionHandler.CanDescriptionFromParameterData(array);
+            int description = ParameterCanDescriptionHandler.CanDescriptionFromParameterData(arrayParameter);
             ParameterData decoded = ParameterCanDescriptionHandler.ParameterDataFromCanDescription(description);
 
             Assert.Equal("UA[3]-C", decoded.ToString());
