@@ -31,13 +31,13 @@ namespace OscilloscopeLibrary
             // monotonic run in List. The list must hold at least two items, because List[1] is
             // read before any loop runs.
             int Start = 0;
-            // End holds the largest run amplitude found so far. It starts at 0, so a list that
-            // never changes direction can still return 0 when its values are flat.
-            int End = 0;
+            // maxAmplitude holds the largest run amplitude found so far. It starts at 0, so a list
+            // that never changes direction can still return 0 when its values are flat.
+            int maxAmplitude = 0;
             // Cout counts the steps taken inside the current run, measured from Start. Start +
             // Cout is therefore the index of the run's last value.
             int Cout = 0;
-            int NewCout = 0;
+            int runAmplitude = 0;
             // Flag is 1 while the run is non-decreasing and -1 while it is non-increasing. Equal
             // neighbours continue the run in either direction.
             int Flag = 0;
@@ -51,8 +51,8 @@ namespace OscilloscopeLibrary
             else
                 Flag = -1;
             // Worked example: for [0, 5, 10, 4, 2] the first run rises 0 → 5 → 10. The fall to 4
-            // flips Flag to -1 and records |10 - 0| = 10 as End. The falling run 10 → 4 → 2 gives
-            // 8, so the method returns 10.
+            // flips Flag to -1 and records |10 - 0| = 10 as maxAmplitude. The falling run
+            // 10 → 4 → 2 gives 8, so the method returns 10.
             do
             {
                 for (int i = Start; i < List.Count; i++)
@@ -74,10 +74,10 @@ namespace OscilloscopeLibrary
                                 // when j reaches the end.
                                 if (j == List.Count-1)
                                 {
-                                    NewCout = Math.Abs(List[Start + Cout] - List[Start]);
-                                    if (NewCout > End)
+                                    runAmplitude = Math.Abs(List[Start + Cout] - List[Start]);
+                                    if (runAmplitude > maxAmplitude)
                                     {
-                                        End = NewCout;
+                                        maxAmplitude = runAmplitude;
                                         // num chooses which Parameter section array receives the
                                         // start and end index of a new maximum. With the default
                                         // num of 0, no array is written.
@@ -115,9 +115,9 @@ namespace OscilloscopeLibrary
                                 // measured from Start to Start + Cout before the block after the
                                 // loops advances Start.
                                 Flag = -1;
-                                NewCout = Math.Abs(List[Start + Cout] - List[Start]);
-                                if (NewCout > End)
-                                    End = NewCout;
+                                runAmplitude = Math.Abs(List[Start + Cout] - List[Start]);
+                                if (runAmplitude > maxAmplitude)
+                                    maxAmplitude = runAmplitude;
                                 IsChange = 1;
                                 break;
                             }
@@ -130,11 +130,11 @@ namespace OscilloscopeLibrary
                                 Cout++;
                                 if (j == List.Count-1)
                                 {
-                                    NewCout = Math.Abs(List[Start + Cout] - List[Start]);
+                                    runAmplitude = Math.Abs(List[Start + Cout] - List[Start]);
                                     Start = Start + Cout;
-                                    if (NewCout > End)
+                                    if (runAmplitude > maxAmplitude)
                                     {
-                                        End = NewCout;
+                                        maxAmplitude = runAmplitude;
                                     }
                                     break;
                                 }
@@ -146,10 +146,10 @@ namespace OscilloscopeLibrary
                                 // predecessor ends a falling run, and the run's amplitude is
                                 // recorded here.
                                 Flag = 1;
-                                NewCout = Math.Abs(List[Start + Cout] - List[Start]);
-                                if (NewCout > End)
+                                runAmplitude = Math.Abs(List[Start + Cout] - List[Start]);
+                                if (runAmplitude > maxAmplitude)
                                 {
-                                    End = NewCout;
+                                    maxAmplitude = runAmplitude;
                                     if (num == 1)
                                     {
                                         Parameter.cSection[0] = Start;
@@ -188,14 +188,14 @@ namespace OscilloscopeLibrary
                         Start+=Cout;
                         //计数清零
                         Cout = 0;
-                        NewCout = 0;
+                        runAmplitude = 0;
                         //更改状态清零
                         IsChange = 0;
                         break;
                     }
                 }
             } while (Start < List.Count - 1);
-            return End;
+            return maxAmplitude;
         }
 
         #endregion
@@ -467,46 +467,44 @@ namespace OscilloscopeLibrary
                 return;
             }
 
-            string temp = e.Message;
+            string displayText = e.Message;
             // A "///" in the message separates a prefix from the controller error text. The error
             // code is parsed from the part after the separator.
-            int temp2 = e.Message.IndexOf("///");
+            int separatorIndex = e.Message.IndexOf("///");
 
-            if (temp2 >= 0)
+            if (separatorIndex >= 0)
             {
-                string tempA = e.Message.Substring(0, temp2);
-                string tempB = e.Message.Substring(temp2 + "///".Length);
-                int nErrorCode = FenreRelControllerErrorInterpreter.Instance.GetErrorCodeFromErrorString(tempB);
+                string controllerErrorText = e.Message.Substring(separatorIndex + "///".Length);
+                int nErrorCode = FenreRelControllerErrorInterpreter.Instance.GetErrorCodeFromErrorString(controllerErrorText);
 
-                tempA = tempA.Trim('>', '\r');
                 // If looking up the description throws FormatException, the text falls back to the
                 // raw error part wrapped in line breaks.
                 try
                 {
-                    temp = temp + FenreRelControllerErrorInterpreter.Instance.GetErrorDescriptionByCode(nErrorCode);
+                    displayText = displayText + FenreRelControllerErrorInterpreter.Instance.GetErrorDescriptionByCode(nErrorCode);
                 }
                 catch (FormatException)
                 {
-                    temp = null;
+                    displayText = null;
                 }
 
-                if (temp == null)
+                if (displayText == null)
                 {
-                    temp = "\r\n" + tempB + "\r\n";
+                    displayText = "\r\n" + controllerErrorText + "\r\n";
                 }
                 else
-                    temp = (tempB + "\r\n" + temp);
+                    displayText = (controllerErrorText + "\r\n" + displayText);
             }
 
             int pos = 0;
             // Only the text from the last carriage return onward is shown. A carriage return at
             // index 0 is kept, because pos must be greater than 0.
-            pos = temp.LastIndexOf("\r");
+            pos = displayText.LastIndexOf("\r");
             if (pos > 0)
             {
-                temp = temp.Remove(0, pos); //获取最后一个分隔符起到末尾的字符串
+                displayText = displayText.Remove(0, pos); //获取最后一个分隔符起到末尾的字符串
             }
-            System.Windows.Forms.MessageBox.Show(temp, "Tips");
+            System.Windows.Forms.MessageBox.Show(displayText, "Tips");
 
             // The process is ended after the dialog is closed, because the WinForms MessageBox
             // blocks.
@@ -648,7 +646,6 @@ namespace OscilloscopeLibrary
             try
             {
                 m_AutoRecordingTimer.Stop();
-                string GrphicsTabSetting = GraphParent + "_GraphicsTab";
                 SettingsHandler.Instance.Save();
             }
             catch
