@@ -342,39 +342,39 @@ namespace OscilloscopeLibrary
 
             if (!FenreRelCommunications.Parameter.comboboxStyle)
             {
-                List<string> RecordingPeriodcomboboxNameListValue = new List<string>();
-                RecordingPeriodcomboboxNameListValue.Clear();
-                RecordingPeriodcomboboxNameListValue.Add("50[微秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("100[微秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("200[微秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("500[微秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("1[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("2[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("5[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("10[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("20[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("50[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("100[毫秒/点]");
-                RecordingPeriodcomboboxNameListValue.Add("1000[毫秒/点]");
-                com_RecordingGapCanWrite.ItemsSource = RecordingPeriodcomboboxNameListValue;
+                List<string> gapNameListValue = new List<string>();
+                gapNameListValue.Clear();
+                gapNameListValue.Add("50[微秒/点]");
+                gapNameListValue.Add("100[微秒/点]");
+                gapNameListValue.Add("200[微秒/点]");
+                gapNameListValue.Add("500[微秒/点]");
+                gapNameListValue.Add("1[毫秒/点]");
+                gapNameListValue.Add("2[毫秒/点]");
+                gapNameListValue.Add("5[毫秒/点]");
+                gapNameListValue.Add("10[毫秒/点]");
+                gapNameListValue.Add("20[毫秒/点]");
+                gapNameListValue.Add("50[毫秒/点]");
+                gapNameListValue.Add("100[毫秒/点]");
+                gapNameListValue.Add("1000[毫秒/点]");
+                com_RecordingGapCanWrite.ItemsSource = gapNameListValue;
             }
             else
             {
-                List<string> RecordingPeriodcomboboxNameListValue = new List<string>();
-                RecordingPeriodcomboboxNameListValue.Clear();
-                RecordingPeriodcomboboxNameListValue.Add("50[usec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("100[usec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("200[usec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("500[usec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("1[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("2[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("5[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("10[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("20[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("50[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("100[msec/point]");
-                RecordingPeriodcomboboxNameListValue.Add("1000[msec/point]");
-                com_RecordingGapCanWrite.ItemsSource = RecordingPeriodcomboboxNameListValue;
+                List<string> gapNameListValue = new List<string>();
+                gapNameListValue.Clear();
+                gapNameListValue.Add("50[usec/point]");
+                gapNameListValue.Add("100[usec/point]");
+                gapNameListValue.Add("200[usec/point]");
+                gapNameListValue.Add("500[usec/point]");
+                gapNameListValue.Add("1[msec/point]");
+                gapNameListValue.Add("2[msec/point]");
+                gapNameListValue.Add("5[msec/point]");
+                gapNameListValue.Add("10[msec/point]");
+                gapNameListValue.Add("20[msec/point]");
+                gapNameListValue.Add("50[msec/point]");
+                gapNameListValue.Add("100[msec/point]");
+                gapNameListValue.Add("1000[msec/point]");
+                com_RecordingGapCanWrite.ItemsSource = gapNameListValue;
             }
         }
 
@@ -412,21 +412,21 @@ namespace OscilloscopeLibrary
         }
 
 
-        private void recordingProperties(int index1, int index2, int index3, int index4, int index5, int index6, string value)
+        private void recordingProperties(int periodIndex, int gapIndex, int sortIndex, int axisIndex, int triggerTypeIndex, int triggerPositionIndex, string triggerValue)
         {
             this.Dispatcher.Invoke(new Action(() =>
             {
-                com_RecordingPeriod.SelectedIndex = index1;//记录点数
-                com_RecordingGapCanWrite.SelectedIndex = index2;//间隔
-                com_sort.SelectedIndex = index3;//排序
-                com_Single.SelectedIndex = index4 ;//轴
-                CBOX_TriggerType.SelectedIndex = index5 ;//触发类型
-                com_TriggerPosition.SelectedIndex = index6 ;//位置
-                TBOX_TriggerValue.Text = value ;//触发值
+                com_RecordingPeriod.SelectedIndex = periodIndex;//记录点数
+                com_RecordingGapCanWrite.SelectedIndex = gapIndex;//间隔
+                com_sort.SelectedIndex = sortIndex;//排序
+                com_Single.SelectedIndex = axisIndex;//轴
+                CBOX_TriggerType.SelectedIndex = triggerTypeIndex;//触发类型
+                com_TriggerPosition.SelectedIndex = triggerPositionIndex;//位置
+                TBOX_TriggerValue.Text = triggerValue;//触发值
             }));
         }
 
-        private void test1()
+        private void ApplyRecordingPreset()
         {
             this.Dispatcher.Invoke(new Action(() =>
             {
@@ -554,10 +554,6 @@ namespace OscilloscopeLibrary
 
             if (!File.Exists(textpath))
             {
-
-                FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-
-
                 using (StreamWriter writer = new StreamWriter(textpath))
                 {
                     writer.Write(array);
@@ -593,7 +589,7 @@ namespace OscilloscopeLibrary
 
             else
             {
-                change();
+                CalculateRecordingTime();
             }
         }
 
@@ -617,7 +613,7 @@ namespace OscilloscopeLibrary
             
             else
             {
-                    change();
+                    CalculateRecordingTime();
                 }
             }));
         }
@@ -633,7 +629,7 @@ namespace OscilloscopeLibrary
         /// <summary>
         /// 计算记录时长
         /// </summary>
-        private void change()
+        private void CalculateRecordingTime()
         {
             if (com_RecordingPeriod.SelectedIndex != 10 || FenreRelCommunications.Parameter.QTest)
             {
@@ -662,10 +658,6 @@ namespace OscilloscopeLibrary
                 {
                     sum = 4;
                 }
-            }
-            int receiveTime=sum;
-            if(sum>0){
-                receiveTime--;
             }
 
 

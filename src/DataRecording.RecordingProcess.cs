@@ -544,7 +544,7 @@ namespace OscilloscopeLibrary
             // Each 500 ms tick takes this step off a bar that starts at 100, so the bar runs down
             // over the recording length. For a length of 2000 the step is 100 / 2000 * 10 = 0.5
             // per tick.
-            m_UploadingProgressBarSteps = (100 / (double)recordingLength) * 10;
+            m_UploadingProgressBarSteps = (100 / recordingLength) * 10;
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new System.Action(() =>
                 {
                     SetStatusVisibility(Visibility.Visible);
@@ -626,11 +626,9 @@ namespace OscilloscopeLibrary
             // EndProcess runs before the chart is built, so the buttons and status are reset even
             // if PostHandling fails.
             EndProcess();
-            DateTime tempDateTime = System.DateTime.Now;
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new System.Action(() =>
                 PostHandling(e.DataSourceList, e.UploadedDataHeader)));
 
-            TimeSpan tsTemp = System.DateTime.Now - tempDateTime;
             m_DataUploading = null;
 
         }

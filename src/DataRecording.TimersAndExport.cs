@@ -939,10 +939,7 @@ namespace OscilloscopeLibrary
 
         private void outputXexcel2()
         {
-            SaveFileDialog _sfd = new SaveFileDialog();
-            _sfd.Filter = "Excel文件|*.csv";
-            // Unlike outputXexcel, this sets flag 3 and writes without showing the dialog it
-            // creates.
+            // Unlike outputXexcel, this sets flag 3 and writes without a dialog.
             Parameter.OsciStatusF[3] = true;
 
             // An empty or single-space serial number falls back to "eRob", so the folder name is
@@ -982,8 +979,6 @@ namespace OscilloscopeLibrary
 
         private void outputData()
         {
-            FolderBrowserDialog _sfd = new FolderBrowserDialog();
-
             // The path is relative to the current working directory, not the program folder, and
             // the file is overwritten each time.
             using (StreamWriter writer = new StreamWriter(@".\ZeroErrServoDriver\testData\静态跳动测试数据.txt"))

@@ -309,7 +309,6 @@ namespace OscilloscopeLibrary
         {
             TBOX_TriggerSource.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate
             {
-                ParameterData parameter = new ParameterData();
                 int canNumber = ParameterCanDescriptionHandler
                     .CanDescriptionFromParameterData((ParameterData)TBOX_TriggerSource.DataContext);
                 TBOX_TriggerSource.Text = canNumber.ToString();

@@ -204,10 +204,7 @@ namespace OscilloscopeLibrary
             var recordingFilesDirectory = GetRecordingFilesDirectory();
             // isAutoRecording is read once here and passed on, so the file path and the caller's
             // out value agree even if IsAutoRecording changes while the file is being written.
-            isAutoRecording = false;
-            bool isTest;
-            isTest = IsAutoRecording;
-            isAutoRecording = isTest;
+            isAutoRecording = IsAutoRecording;
             // One timestamp is used for both the file name and RecordingTime, so the two always
             // match.
             DateTime dateTime = DateTime.Now;
@@ -907,12 +904,12 @@ namespace OscilloscopeLibrary
                         {
                            
                             // The request flag is only consumed while TBOX_TriggerValue has text.
-                            // With an empty box, recStat[0] stays set and test1 runs on the first
-                            // pass after a value is entered.
+                            // With an empty box, recStat[0] stays set and ApplyRecordingPreset runs on
+                            // the first pass after a value is entered.
                             if (TBOX_TriggerValue.Text != "" && Parameter.recStat[0])
                             {
                                 Parameter.recStat[0] = false;
-                                test1();
+                                ApplyRecordingPreset();
                             }
                             if (Parameter.recStat[3])
                             {

@@ -730,12 +730,10 @@ namespace OscilloscopeLibrary
 
         }
         /// <summary>
-        /// The folder dialog is created but never shown. The output path is relative to the current
-        /// working directory, not to BaseDirectory.
+        /// The output path is relative to the current working directory, not to BaseDirectory.
         /// </summary>
         private void outputXexcel(List<string> t)
         {
-            System.Windows.Forms.FolderBrowserDialog saveFileDialog = new System.Windows.Forms.FolderBrowserDialog();
             using (System.IO.StreamWriter ByteSteam = new System.IO.StreamWriter(@".\ZeroErrServoDriver\testData\test.csv"))//导出文档储存路径
             {
                 foreach (string ss in t)

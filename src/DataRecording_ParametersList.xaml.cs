@@ -275,8 +275,6 @@ namespace OscilloscopeLibrary
         {
             char[] trimmer = { '>', '\r' };
             string parameterDefinitionStr = e.MessageFromController.Trim(trimmer);
-            double parseDouble;
-            double.TryParse(parameterDefinitionStr, out parseDouble);
             int paramCanDef;
             int.TryParse(parameterDefinitionStr, out paramCanDef);
 

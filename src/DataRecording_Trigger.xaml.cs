@@ -182,7 +182,6 @@ namespace OscilloscopeLibrary
 			(
 				delegate
 				{
-					ParameterData sourceData = new ParameterData();
 					// This cast expects DataContext to hold a ParameterData. The DataContext is
 					// set by Select, by an upload or by SetRecordingData.
 					int objectId = ParameterCanDescriptionHandler.CanDescriptionFromParameterData((ParameterData)TBOX_TriggerSource.DataContext);
@@ -350,50 +349,50 @@ namespace OscilloscopeLibrary
 			get
 			{
 				bool isCanExit = true;
-				bool isChanged;
+				bool isUnchanged;
 				TBOX_TriggerSource.Dispatcher.Invoke(DispatcherPriority.Normal, new Action
 				(
 					delegate
 					{
-						isChanged = TBOX_TriggerSource.Foreground != Brushes.RoyalBlue &&
+						isUnchanged = TBOX_TriggerSource.Foreground != Brushes.RoyalBlue &&
 									TBOX_TriggerSource.Foreground != Brushes.Red;
-						isCanExit &= isChanged;
+						isCanExit &= isUnchanged;
 					}
 				));
 				TBOX_TriggerMask.Dispatcher.Invoke(DispatcherPriority.Normal, new Action
 				(
 					delegate
 					{
-						isChanged = TBOX_TriggerMask.Foreground != Brushes.RoyalBlue &&
+						isUnchanged = TBOX_TriggerMask.Foreground != Brushes.RoyalBlue &&
 									TBOX_TriggerMask.Foreground != Brushes.Red;
-						isCanExit &= isChanged;
+						isCanExit &= isUnchanged;
 					}
 				));
 				TBOX_TriggerValue.Dispatcher.Invoke(DispatcherPriority.Normal, new Action
 				(
 					delegate
 					{
-						isChanged = TBOX_TriggerValue.Foreground != Brushes.RoyalBlue &&
+						isUnchanged = TBOX_TriggerValue.Foreground != Brushes.RoyalBlue &&
 									TBOX_TriggerValue.Foreground != Brushes.Red;
-						isCanExit &= isChanged;
+						isCanExit &= isUnchanged;
 					}
 				));
 				TBOX_TriggerPosition.Dispatcher.Invoke(DispatcherPriority.Normal, new Action
 				(
 					delegate
 					{
-						isChanged = TBOX_TriggerPosition.Foreground != Brushes.RoyalBlue &&
+						isUnchanged = TBOX_TriggerPosition.Foreground != Brushes.RoyalBlue &&
 									TBOX_TriggerPosition.Foreground != Brushes.Red;
-						isCanExit &= isChanged;
+						isCanExit &= isUnchanged;
 					}
 				));
 				CBOX_TriggerType.Dispatcher.Invoke(DispatcherPriority.Normal, new Action
 				(
 					delegate
 					{
-						isChanged = CBOX_TriggerType.Foreground != Brushes.RoyalBlue &&
+						isUnchanged = CBOX_TriggerType.Foreground != Brushes.RoyalBlue &&
 									CBOX_TriggerType.Foreground != Brushes.Red;
-						isCanExit &= isChanged;
+						isCanExit &= isUnchanged;
 					}
 				));
 				return isCanExit;
