@@ -440,11 +440,9 @@ namespace OscilloscopeLibrary
                     {
                         this.Dispatcher.Invoke(new Action(() =>
                         {
-                            int a = this.CBOX_ParametersList.Items.Count;
-
                             // Starts from the current count, so items already present are not
                             // added twice. add() itself stops at MaxNumberOfVectorsForRecording.
-                            for (int i = a; i < FenreRelCommunications.Parameter.pNameNum; i++)
+                            for (int i = this.CBOX_ParametersList.Items.Count; i < FenreRelCommunications.Parameter.pNameNum; i++)
                             {
                                 add();//添加参数
                             }
@@ -909,8 +907,6 @@ delegate ()
         {
             char[] charsToTrim = { '>', '\r' };
             string strValue = e.MessageFromController.Trim(charsToTrim);
-            double doubleValue;
-            Double.TryParse(strValue, out doubleValue);
             int canDescription;
             Int32.TryParse(strValue, out canDescription);
             if (canDescription == 0)

@@ -271,7 +271,6 @@ namespace OscilloscopeLibrary
                 return;
             }
             this.BTN_UpdateVector.IsEnabled = true;
-            var selected = (this.LBOX_TargetVectorsList.Items[this.LBOX_TargetVectorsList.SelectedIndex] as ListBoxItem);
 
         }
 

@@ -201,8 +201,7 @@ namespace OscilloscopeLibrary
 			// The sample time in seconds is rowIndex times the gap, divided by the loop sample
 			// rate. For example, row 10 with a gap of 4 at 16000 samples per second gives 0.0025
 			// s.
-			double rowTime = (double)rowIndex * m_RecGap / FenreRelControllerIdentityContainer.Instance.CurrentLoopSampleRate;
-			return rowTime;
+			return (double)rowIndex * m_RecGap / FenreRelControllerIdentityContainer.Instance.CurrentLoopSampleRate;
 		}
 
 		/// <summary>

@@ -61,12 +61,10 @@ namespace OscilloscopeLibrary
                 List<ChartData> chartDataList = new List<ChartData>();
                 
                 // gain chart
-                ChartData chart1Data = InitChart("Gain", 1);
-                chartDataList.Add(chart1Data);
+                chartDataList.Add(InitChart("Gain", 1));
 
                 // phase chart
-                ChartData chartData2 = InitChart("Phase", 2);
-                chartDataList.Add(chartData2);
+                chartDataList.Add(InitChart("Phase", 2));
 
                 // The file gets no DataSource nodes here. Each AddLine call appends them at the
                 // end of the root.
@@ -184,7 +182,7 @@ namespace OscilloscopeLibrary
         private void AddDataSource(XmlDocument xmlDocument, string name, List<double> dataList, int lineCounter)
         {
             // pulling out the data
-            XmlNodeList dataSources = xmlDocument.SelectNodes("Graph");
+            XmlNodeList graphNodes = xmlDocument.SelectNodes("Graph");
 
             XmlNode dataSourceXmlNode = xmlDocument.CreateElement("DataSource");
 
@@ -217,7 +215,7 @@ namespace OscilloscopeLibrary
             }
             dataSourceXmlNode.AppendChild(listNode);
 
-            dataSources[0].AppendChild(dataSourceXmlNode);
+            graphNodes[0].AppendChild(dataSourceXmlNode);
         }
 
         /// <summary>
@@ -253,15 +251,15 @@ namespace OscilloscopeLibrary
             // The list is replaced, so whatever the caller passed in is discarded.
             chartDataSourceList = new List<ChartDataSource>();
 
-            foreach (XmlNode dataSourceList in xmlNodeList)
+            foreach (XmlNode dataSourceNode in xmlNodeList)
             {
-                if (dataSourceList.HasChildNodes)
+                if (dataSourceNode.HasChildNodes)
                 {
                     ChartDataSource dataSource = null;
 
                     // A Name element must come first in each DataSource, because it creates the
                     // object the later elements fill in.
-                    foreach (XmlElement dataSourceElement in dataSourceList.ChildNodes)
+                    foreach (XmlElement dataSourceElement in dataSourceNode.ChildNodes)
                     {
                         if (dataSourceElement.Name == "Name")
                         {
@@ -929,11 +927,10 @@ namespace OscilloscopeLibrary
             ReadDataSources(xmlNodesList, ref chartDataSourceList);
 
             // for each data source link the XAxisDataSource to the matching data source from the list
-            foreach (ChartDataSource xAxisDataSource in chartDataSourceList)
+            foreach (ChartDataSource dataSource in chartDataSourceList)
             {
-                if (xAxisDataSource.XAxisDataSource != null)
+                if (dataSource.XAxisDataSource != null)
                 {
-                    ChartDataSource dataSource = xAxisDataSource;
                     foreach (ChartDataSource finalDataSource in chartDataSourceList)
                     {
                         if (finalDataSource.Title == dataSource.XAxisDataSource.Title)
@@ -1592,8 +1589,7 @@ namespace OscilloscopeLibrary
                 chartLinesXmlNode = xmlDocument.CreateElement("ChartLines");
                 chartsList[1].AppendChild(chartLinesXmlNode);
             }
-            XmlNode chartXmlNode = chartsList[0];
-            AddLineToChartLines(xmlDocument, chartXmlNode, dataSource);
+            AddLineToChartLines(xmlDocument, chartsList[0], dataSource);
 
             // add the data source node
             AddDataSource(xmlDocument, dataSource);
@@ -1609,7 +1605,7 @@ namespace OscilloscopeLibrary
         private void AddDataSource(XmlDocument xmlDocument, ChartDataSource dataSource)
         {
             // pulling out the data
-            XmlNodeList dataSources = xmlDocument.SelectNodes("Graph");
+            XmlNodeList graphNodes = xmlDocument.SelectNodes("Graph");
 
             XmlNode dataSourceXmlNode = xmlDocument.CreateElement("DataSource");
 
@@ -1635,7 +1631,7 @@ namespace OscilloscopeLibrary
             }
             dataSourceXmlNode.AppendChild(listNode);
 
-            dataSources[0].AppendChild(dataSourceXmlNode);
+            graphNodes[0].AppendChild(dataSourceXmlNode);
         }
 
         /// <summary>
@@ -1664,9 +1660,7 @@ namespace OscilloscopeLibrary
         private static string GetFilePathWithoutExtention(string filePath)
         {
             int index = filePath.LastIndexOf(".");
-            string fullFilePath = filePath.Substring(0, index);
-
-            return fullFilePath;
+            return filePath.Substring(0, index);
         }
 
         /// <summary>

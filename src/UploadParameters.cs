@@ -153,7 +153,7 @@ namespace OscilloscopeLibrary
             }
             int val;
             // A reply that does not parse is stored as 0.
-            bool sucess = int.TryParse(rcvMessage, out val);
+            int.TryParse(rcvMessage, out val);
 
             m_ParametersFileWriter.AddParameter(m_ParametersToHandleList[m_ParametersToHandleIndex], val);
 

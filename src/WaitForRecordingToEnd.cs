@@ -70,17 +70,17 @@ namespace OscilloscopeLibrary
         //#####
         private void SendMessage(string message)
         {
-            int i = FenreRelConnHandlerList.Instance.CurrentConnectionIndex;
-            FenreRelCommHandler ch = FenreRelConnHandlerList.Instance.GetConnection(i);
+            int connectionIndex = FenreRelConnHandlerList.Instance.CurrentConnectionIndex;
+            FenreRelCommHandler connHandler = FenreRelConnHandlerList.Instance.GetConnection(connectionIndex);
             // With no current connection the request is dropped without notice, and the polling
             // chain stops here.
-            if (ch == null)
+            if (connHandler == null)
             {
                 return;
             }
             // The last argument is passed to the communicator as a 2000 value; a timeout comes
             // back as the Timeout event.
-            FenreRelCommunication.Instance.SendMessageToServo(m_CommunicatorId, message, ch,2000);
+            FenreRelCommunication.Instance.SendMessageToServo(m_CommunicatorId, message, connHandler,2000);
         }
         //#####
         private void HandleMessageReceived(CommunicatorEventArgs e)

@@ -34,8 +34,9 @@ namespace OscilloscopeLibrary
         public event SimpleEvent ResetRidersPositionEvent;
         
         /// <summary>
-        /// These fields hold the current menu state; the handlers below return early when asked to
-        /// choose the option that is already set, so the events fire only on a change.
+        /// These fields hold the current menu state; the marker and rider handlers below return
+        /// early when asked to choose the option that is already set, so their events fire only on
+        /// a change.
         /// </summary>
         private ZoomMode m_ZoomMode;
         private GraphMarkersType m_GraphMarkersType;
