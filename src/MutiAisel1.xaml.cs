@@ -961,8 +961,6 @@ namespace OscilloscopeLibrary
             else
             {
                 ZommModeChangedEventHandler(this, new FenreRelSimpleEventArgs("Y"));
-                double width = m_ZedGraphControl.GraphPane.XAxis.Scale.Max - m_ZedGraphControl.GraphPane.XAxis.Scale.Min;
-                double middle = m_ZedGraphControl.GraphPane.XAxis.Scale.Min + width / 2;
                 m_ZedGraphControl.GraphPane.YAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.YAxis.Scale.MinAuto = false;
                 if (m_Marker.MajorY < m_Marker.MinorY)
@@ -2232,8 +2230,7 @@ namespace OscilloscopeLibrary
             myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
             //Y3 Axis
-            Y2Axis YAxisIndex = MutiAisel3.GetY2AxisAt(myPane, Curve1_3.YAxisIndex);
-            YAxisIndex.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, Curve1_3.YAxisIndex).Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
 
             myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45f);
             m_ZedGraphControl.AxisChange();
@@ -2306,10 +2303,8 @@ namespace OscilloscopeLibrary
             myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
             //Y3 Axis
-            Y2Axis YAxisIndex = MutiAisel3.GetY2AxisAt(myPane, Curve1_3.YAxisIndex);
-            YAxisIndex.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
-            Y2Axis YAxisIndex2 = MutiAisel3.GetY2AxisAt(myPane, Curve1_4.YAxisIndex);
-            YAxisIndex2.Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, Curve1_3.YAxisIndex).Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, Curve1_4.YAxisIndex).Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
 
             myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45f);
             m_ZedGraphControl.AxisChange();
@@ -2518,10 +2513,8 @@ namespace OscilloscopeLibrary
             //X轴以时间序列为单位
             myPane.XAxis.Type = AxisType.Date;
 
-            LineItem myCurve;
-
                 // listData is shared with updateGraph, so points added there appear in this curve.
-                myCurve = myPane.AddCurve("", listData, Color.Red, SymbolType.None); 
+                myPane.AddCurve("", listData, Color.Red, SymbolType.None); 
 
             myPane.Title.IsVisible = false;
 

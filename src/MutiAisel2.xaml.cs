@@ -166,8 +166,7 @@ namespace OscilloscopeLibrary
 
         public void SetChartTitle(string title)
         {
-            ZedGraphControl zedGraphControl = m_ZedGraphControl;
-            zedGraphControl.GraphPane.Title.Text = title;
+            m_ZedGraphControl.GraphPane.Title.Text = title;
         }
 
         public void SetChartColor(System.Drawing.Color chartColor)
@@ -470,17 +469,17 @@ namespace OscilloscopeLibrary
             m_IsRealMouseEvent = true;
 
             // ZedGraph.Markers ....
-            bool isWE = false;
+            bool isOverMarker = false;
             if (m_Marker != null)
             {
-                bool isRefresh = m_Marker.Marker_MouseMoveEvent(sender, e, ref isWE);
+                bool isRefresh = m_Marker.Marker_MouseMoveEvent(sender, e, ref isOverMarker);
                 if (m_Marker.MarkersType == GraphMarkersType.Vetical)
                 {
-                    m_ZedGraphControl.IsSizeWECursor = isWE;
+                    m_ZedGraphControl.IsSizeWECursor = isOverMarker;
                 }
                 else if (m_Marker.MarkersType == GraphMarkersType.Horizontal)
                 {
-                    m_ZedGraphControl.IsSizeNSCursor = isWE;
+                    m_ZedGraphControl.IsSizeNSCursor = isOverMarker;
                 }
 
                 if (isRefresh)
@@ -492,9 +491,9 @@ namespace OscilloscopeLibrary
             // ZedGraph.Riders ....
             if (m_Riders != null)
             {
-                bool isWE1 = false;
-                bool isRefresh = m_Riders.Marker_MouseMoveEvent(sender, e, ref isWE1);
-                if (!isWE && !isWE1)
+                bool isOverRider = false;
+                bool isRefresh = m_Riders.Marker_MouseMoveEvent(sender, e, ref isOverRider);
+                if (!isOverMarker && !isOverRider)
                 {
                     m_ZedGraphControl.IsSizeWECursor = false;
                 }
@@ -804,7 +803,6 @@ namespace OscilloscopeLibrary
             if (m_Marker.MarkersType == GraphMarkersType.Vetical)
             {
                 ZommModeChangedEventHandler(this, new FenreRelSimpleEventArgs("X"));
-                double yWorld = (m_ZedGraphControl.GraphPane.YAxis.Scale.Max - m_ZedGraphControl.GraphPane.YAxis.Scale.Min) / 2 + m_ZedGraphControl.GraphPane.YAxis.Scale.Min;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
 
@@ -822,7 +820,6 @@ namespace OscilloscopeLibrary
             else
             {
                 ZommModeChangedEventHandler(this, new FenreRelSimpleEventArgs("Y"));
-                double xWorld = (m_ZedGraphControl.GraphPane.XAxis.Scale.Max - m_ZedGraphControl.GraphPane.XAxis.Scale.Min) / 2 + m_ZedGraphControl.GraphPane.XAxis.Scale.Min;
                 m_ZedGraphControl.GraphPane.YAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.YAxis.Scale.MinAuto = false;
 
@@ -1314,14 +1311,14 @@ namespace OscilloscopeLibrary
             for (int x = 0; x < 30; x++)
             {
                 double time = (double)x;
-                double v = 2 * time;
-                double a = 2 * time / 2;
-                double d = 100 * v * v / 2;
+                double velocity = 2 * time;
+                double distance = 2 * time / 2;
+                double energy = 100 * velocity * velocity / 2;
 
                 accelerationPointsPairList.Add(time, 2);
-                velocityPointsPairList.Add(time, v);
-                energyPointsPairList.Add(time, d);
-                distancePointsPairList.Add(time, a);
+                velocityPointsPairList.Add(time, velocity);
+                energyPointsPairList.Add(time, energy);
+                distancePointsPairList.Add(time, distance);
             }
 
             // Create velocity curve with red color
@@ -1376,16 +1373,16 @@ namespace OscilloscopeLibrary
             panel.Y2Axis.Scale.Max = 3.0;
 
             // Create a second Y Axis, place it on the left side, and make it green
-            YAxis energyYAxis2 = new YAxis();
-            panel.YAxisList.Add(energyYAxis2);
-            energyYAxis2.Scale.FontSpec.FontColor = System.Drawing.Color.Green;
-            energyYAxis2.Title.FontSpec.FontColor = System.Drawing.Color.Green;
-            energyYAxis2.Color = System.Drawing.Color.Green;
-            energyYAxis2.MajorTic.IsInside = false;
-            energyYAxis2.MinorTic.IsInside = false;
-            energyYAxis2.MajorTic.IsOpposite = false;
-            energyYAxis2.MinorTic.IsOpposite = false;
-            energyYAxis2.Scale.Align = AlignP.Inside;
+            YAxis distanceYAxis = new YAxis();
+            panel.YAxisList.Add(distanceYAxis);
+            distanceYAxis.Scale.FontSpec.FontColor = System.Drawing.Color.Green;
+            distanceYAxis.Title.FontSpec.FontColor = System.Drawing.Color.Green;
+            distanceYAxis.Color = System.Drawing.Color.Green;
+            distanceYAxis.MajorTic.IsInside = false;
+            distanceYAxis.MinorTic.IsInside = false;
+            distanceYAxis.MajorTic.IsOpposite = false;
+            distanceYAxis.MinorTic.IsOpposite = false;
+            distanceYAxis.Scale.Align = AlignP.Inside;
 
             // Create a third Y Axis and place it on the right side
             Y2Axis yAxis2 = new Y2Axis();
@@ -1492,16 +1489,16 @@ namespace OscilloscopeLibrary
             panel.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
 
             // Create a second Y Axis, place it on the left side, and make it green
-            YAxis energyYAxis2 = new YAxis();
-            panel.YAxisList.Add(energyYAxis2);
-            energyYAxis2.Scale.FontSpec.FontColor = System.Drawing.Color.Green;
-            energyYAxis2.Title.FontSpec.FontColor = System.Drawing.Color.Green;
-            energyYAxis2.Color = System.Drawing.Color.Green;
-            energyYAxis2.MajorTic.IsInside = false;
-            energyYAxis2.MinorTic.IsInside = false;
-            energyYAxis2.MajorTic.IsOpposite = false;
-            energyYAxis2.MinorTic.IsOpposite = false;
-            energyYAxis2.Scale.Align = AlignP.Inside;
+            YAxis distanceYAxis = new YAxis();
+            panel.YAxisList.Add(distanceYAxis);
+            distanceYAxis.Scale.FontSpec.FontColor = System.Drawing.Color.Green;
+            distanceYAxis.Title.FontSpec.FontColor = System.Drawing.Color.Green;
+            distanceYAxis.Color = System.Drawing.Color.Green;
+            distanceYAxis.MajorTic.IsInside = false;
+            distanceYAxis.MinorTic.IsInside = false;
+            distanceYAxis.MajorTic.IsOpposite = false;
+            distanceYAxis.MinorTic.IsOpposite = false;
+            distanceYAxis.Scale.Align = AlignP.Inside;
 
             // Create a third Y Axis and place it on the right side
             Y2Axis yAxis2 = new Y2Axis();
@@ -1540,7 +1537,7 @@ namespace OscilloscopeLibrary
                 list1.Add(x, y);
             }
 
-            LineItem myurve = myPane.AddCurve("曲线1", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
+            myPane.AddCurve("曲线1", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
@@ -1613,7 +1610,7 @@ namespace OscilloscopeLibrary
                 list1.Add(x, y);
             }
 
-            LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
@@ -1694,8 +1691,8 @@ namespace OscilloscopeLibrary
                 list2.Add(x, y);
             }
 
-            LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
-            LineItem myurve2 = myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
@@ -1782,9 +1779,9 @@ namespace OscilloscopeLibrary
                 list3.Add(x, y);
             }
 
-            LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
-            LineItem myurve2 = myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
-            LineItem myurve3 = myPane.AddCurve("", list3, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list3, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
@@ -1879,10 +1876,10 @@ namespace OscilloscopeLibrary
                 list4.Add(x, y);
             }
 
-            LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
-            LineItem myurve2 = myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
-            LineItem myurve3 = myPane.AddCurve("", list3, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
-            LineItem myurve4 = myPane.AddCurve("", list4, System.Drawing.Color.Black, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list3, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list4, System.Drawing.Color.Black, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
@@ -2227,14 +2224,14 @@ namespace OscilloscopeLibrary
                     curveFour();
                 }
 
-                System.Timers.Timer timerWaitCommand_NG = new System.Timers.Timer()
+                System.Timers.Timer timerWaitCommand_9003 = new System.Timers.Timer()
                 {
                     Interval =3000
                 };
-                timerWaitCommand_NG.Elapsed += WaitCommand_9003;
-                timerWaitCommand_NG.AutoReset = false;
-                timerWaitCommand_NG.Enabled = true;
-                timerWaitCommand_NG.Start();
+                timerWaitCommand_9003.Elapsed += WaitCommand_9003;
+                timerWaitCommand_9003.AutoReset = false;
+                timerWaitCommand_9003.Enabled = true;
+                timerWaitCommand_9003.Start();
             }));
         }
 
@@ -2249,14 +2246,14 @@ namespace OscilloscopeLibrary
             this.Dispatcher.Invoke(new Action(() =>
             {
                 ChartCreate();
-                System.Timers.Timer timerWaitCommand_10000 = new System.Timers.Timer()
+                System.Timers.Timer timerWaitCommand_10001 = new System.Timers.Timer()
                 {
                     Interval =5000
                 };
-                timerWaitCommand_10000.Elapsed += WaitCommand_10001;
-                timerWaitCommand_10000.AutoReset = false;
-                timerWaitCommand_10000.Enabled = true;
-                timerWaitCommand_10000.Start();
+                timerWaitCommand_10001.Elapsed += WaitCommand_10001;
+                timerWaitCommand_10001.AutoReset = false;
+                timerWaitCommand_10001.Enabled = true;
+                timerWaitCommand_10001.Start();
             }));
         }
 
@@ -2294,7 +2291,7 @@ namespace OscilloscopeLibrary
 
             }
 
-            LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list1, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
@@ -2383,7 +2380,7 @@ namespace OscilloscopeLibrary
             }
 
 
-            LineItem myurve = myPane.AddCurve("", list1, System.Drawing.Color.Black, ZedGraph.SymbolType.None);
+            myPane.AddCurve("", list1, System.Drawing.Color.Black, ZedGraph.SymbolType.None);
 
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);

@@ -41,7 +41,7 @@ namespace OscilloscopeLibrary
     /// Remembered separately from m_Riders so that GraphRidersData can report the selected rider
     /// type even when creating the riders failed.
     /// </summary>
-    GraphRidersType m_GraphRidersType = 0;
+    GraphRidersType m_GraphRidersType = GraphRidersType.NoRiders;
 
     Markers m_Marker = null;
     Riders m_Riders = null;
@@ -1157,19 +1157,19 @@ namespace OscilloscopeLibrary
           e.DeltaBetweenMarkers.ToString("E05");
       }
 
-      List<string> majorMarkers = null;
+      List<string> curvesCrossPoints = null;
 
       if ( e.MajorMarkerCurvsCrossPoints != null )
       {
-        majorMarkers = new List<string>();
+        curvesCrossPoints = new List<string>();
 
         foreach ( double value in e.MajorMarkerCurvsCrossPoints )
         {
-          majorMarkers.Add( value.ToString( "E05" ) );
+          curvesCrossPoints.Add( value.ToString( "E05" ) );
         }
       }
 
-      m_ZedGraphControl.GraphPane.Legend.CurvsPositionForMarkers = majorMarkers;
+      m_ZedGraphControl.GraphPane.Legend.CurvsPositionForMarkers = curvesCrossPoints;
 
       if (MarkersSetEvent != null)
       {
@@ -1938,7 +1938,7 @@ namespace OscilloscopeLibrary
           spList.Add(x, y);
       }
 
-      LineItem curve = myPane.AddCurve("曲线1", spList, System.Drawing.Color.Red, SymbolType.None);
+      myPane.AddCurve("曲线1", spList, System.Drawing.Color.Red, SymbolType.None);
 
       m_ZedGraphControl.MouseMoveEvent -=
                   new ZedGraphControl.ZedMouseEventHandler( zedGraphControl1_MouseMoveEvent );
@@ -2041,7 +2041,7 @@ namespace OscilloscopeLibrary
             spList1.Add(x1, y1);
         }
 
-        LineItem curve = myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
+        myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
 
         m_ZedGraphControl.MouseMoveEvent -=
                     new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
@@ -2146,8 +2146,8 @@ namespace OscilloscopeLibrary
             spList2.Add(x2, y2);
         }
 
-        LineItem myCurve = myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
-        LineItem myCurve2 = myPane.AddCurve("", spList2, System.Drawing.Color.Orange, SymbolType.None);
+        myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
+        myPane.AddCurve("", spList2, System.Drawing.Color.Orange, SymbolType.None);
 
         m_ZedGraphControl.MouseMoveEvent -=
                     new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
@@ -2259,9 +2259,9 @@ namespace OscilloscopeLibrary
             spList3.Add(x3, y3);
         }
 
-        LineItem myCurve = myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
-        LineItem myCurve2 = myPane.AddCurve("", spList2, System.Drawing.Color.Orange, SymbolType.None);
-        LineItem myCurve3 = myPane.AddCurve("", spList3, System.Drawing.Color.Blue, SymbolType.None);
+        myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
+        myPane.AddCurve("", spList2, System.Drawing.Color.Orange, SymbolType.None);
+        myPane.AddCurve("", spList3, System.Drawing.Color.Blue, SymbolType.None);
 
         m_ZedGraphControl.MouseMoveEvent -=
                     new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
@@ -2382,11 +2382,11 @@ namespace OscilloscopeLibrary
         }
 
 
-        LineItem myCurve = myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
-        LineItem myCurve2 = myPane.AddCurve("", spList2, System.Drawing.Color.Orange, SymbolType.None);
-        LineItem myCurve3 = myPane.AddCurve("", spList3, System.Drawing.Color.Blue, SymbolType.None);
+        myPane.AddCurve("", spList1, System.Drawing.Color.Red, SymbolType.None);
+        myPane.AddCurve("", spList2, System.Drawing.Color.Orange, SymbolType.None);
+        myPane.AddCurve("", spList3, System.Drawing.Color.Blue, SymbolType.None);
 
-        LineItem myCurve4 = myPane.AddCurve("", spList4, System.Drawing.Color.Black, SymbolType.None);
+        myPane.AddCurve("", spList4, System.Drawing.Color.Black, SymbolType.None);
 
         m_ZedGraphControl.MouseMoveEvent -=
                     new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
@@ -2608,9 +2608,7 @@ namespace OscilloscopeLibrary
 
         myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
-        Y2Axis y5Axis = GetY2AxisAt( myPane, myCurve3.YAxisIndex );
-
-        y5Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
+        GetY2AxisAt( myPane, myCurve3.YAxisIndex ).Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
 
         // Fill the chart background
         myPane.Chart.Fill = new Fill(Color.White,
@@ -2693,11 +2691,9 @@ namespace OscilloscopeLibrary
 
         myPane.Y2Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList2MutiY.Max() * 1.1;
 
-        Y2Axis y5Axis = GetY2AxisAt( myPane, myCurve3.YAxisIndex );
-        y5Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
+        GetY2AxisAt( myPane, myCurve3.YAxisIndex ).Scale.Max = FenreRelCommunications.Parameter.yAxisList3MutiY.Max() * 1.1;
 
-        Y2Axis y9Axis = GetY2AxisAt( myPane, myCurve4.YAxisIndex );
-        y9Axis.Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
+        GetY2AxisAt( myPane, myCurve4.YAxisIndex ).Scale.Max = FenreRelCommunications.Parameter.yAxisList4MutiY.Max() * 1.1;
 
         // Fill the chart background
         myPane.Chart.Fill = new Fill(Color.White,
@@ -2863,7 +2859,7 @@ namespace OscilloscopeLibrary
 
         }
 
-        LineItem myCurve = myPane.AddCurve("", spList1, System.Drawing.Color.Blue, SymbolType.None);
+        myPane.AddCurve("", spList1, System.Drawing.Color.Blue, SymbolType.None);
 
         m_ZedGraphControl.MouseMoveEvent -=
                     new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);

@@ -477,7 +477,7 @@ namespace OscilloscopeLibrary
             bool isSizeCursor = false;
             if (m_Marker != null)
             {
-                bool isNeedToInvoke = m_Marker.Marker_MouseMoveEvent(sender, e, ref isSizeCursor);
+                bool isNeedRedraw = m_Marker.Marker_MouseMoveEvent(sender, e, ref isSizeCursor);
                 if (m_Marker.MarkersType == ZedGraph.GraphMarkersType.Vertical)
                 {
                     m_ZedGraphControl.IsSizeWECursor = isSizeCursor;
@@ -486,7 +486,7 @@ namespace OscilloscopeLibrary
                 {
                     m_ZedGraphControl.IsSizeNSCursor = isSizeCursor;
                 }
-                if (isNeedToInvoke)
+                if (isNeedRedraw)
                 {
                     m_ZedGraphControl.Invalidate();
                 }
@@ -495,7 +495,7 @@ namespace OscilloscopeLibrary
             if (m_Riders != null)
             {
                 bool isSizeCursorRuders = false;
-                bool isNeedToInvoke = m_Riders.Marker_MouseMoveEvent(sender, e, ref isSizeCursorRuders);
+                bool isNeedRedraw = m_Riders.Marker_MouseMoveEvent(sender, e, ref isSizeCursorRuders);
                 // The resize cursor is shown if either the markers or the riders are under the
                 // mouse.
                 if (!isSizeCursor && !isSizeCursorRuders)
@@ -506,7 +506,7 @@ namespace OscilloscopeLibrary
                 {
                     m_ZedGraphControl.IsSizeWECursor = true;
                 }
-                if (isNeedToInvoke)
+                if (isNeedRedraw)
                 {
                     m_ZedGraphControl.Invalidate();
 

@@ -774,12 +774,12 @@ namespace OscilloscopeLibrary
             System.Drawing.PointF mousePoint = new System.Drawing.PointF(e.X, e.Y);
 
             // Null when the pointer is outside the plot area. Both readouts are then blanked.
-            GraphPane tem = sender.MasterPane.FindChartRect(mousePoint);
+            GraphPane mousePane = sender.MasterPane.FindChartRect(mousePoint);
 
-            if (tem != null)
+            if (mousePane != null)
             {
                 double xPoint, yPoint;
-                tem.ReverseTransform(mousePoint, out xPoint, out yPoint);
+                mousePane.ReverseTransform(mousePoint, out xPoint, out yPoint);
                 // Scientific format with 5 decimals, for example 1234.5 shows as "1.23450E+003".
                 LABEL_XYLocation.Content = "(" + xPoint.ToString("E05") + ", " + yPoint.ToString("E05") + ")";
                 // Shown only while a drag rectangle exists. It replaces the marker readout in the
@@ -2089,8 +2089,7 @@ namespace OscilloscopeLibrary
 
             myPane.YAxis.Scale.Max = Parameter.yAxisList1MutiY.Max() * 1.1;
             myPane.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
-            Y2Axis temp = MutiAisel3.GetY2AxisAt(myPane, Curve3.YAxisIndex);
-            temp.Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, Curve3.YAxisIndex).Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
 
 
             myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f);
@@ -2165,10 +2164,8 @@ namespace OscilloscopeLibrary
 
             myPane.YAxis.Scale.Max = Parameter.yAxisList1MutiY.Max() * 1.1;
             myPane.Y2Axis.Scale.Max = Parameter.yAxisList2MutiY.Max() * 1.1;
-            Y2Axis temp = MutiAisel3.GetY2AxisAt(myPane, Curve3.YAxisIndex);
-            temp.Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
-            Y2Axis temp2 = MutiAisel3.GetY2AxisAt(myPane, Curve4.YAxisIndex);
-            temp2.Scale.Max = Parameter.yAxisList4MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, Curve3.YAxisIndex).Scale.Max = Parameter.yAxisList3MutiY.Max() * 1.1;
+            MutiAisel3.GetY2AxisAt(myPane, Curve4.YAxisIndex).Scale.Max = Parameter.yAxisList4MutiY.Max() * 1.1;
 
 
             myPane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f);
