@@ -579,20 +579,29 @@ namespace OscilloscopeLibrary
                     ZGRAPH_Wrapper.GraphRidersData = m_ChartData.GraphRidersData;
 
                     // Subscribe to the internal events of the ZedGraph that occur on mouse actions
+                    // Each is removed first, so an event is handled once however often the chart
+                    // data is set.
+                    ZGRAPH_Wrapper.ZedGraphMouseMoveEvent -= new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseMoveEvent);
                     ZGRAPH_Wrapper.ZedGraphMouseMoveEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseMoveEvent);
+                    ZGRAPH_Wrapper.ZedGraphMouseUpEvent -= new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseUpEvent);
                     ZGRAPH_Wrapper.ZedGraphMouseUpEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseUpEvent);
+                    ZGRAPH_Wrapper.ZedGraphMouseDownEvent -= new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseDownEvent);
                     ZGRAPH_Wrapper.ZedGraphMouseDownEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseDownEvent);
 
-                    // Removed first, so one Properties click raises PropertiesEvent once however
-                    // often the chart data is set.
                     ZGRAPH_Wrapper.PropertiesEvent -= new SimpleEvent(PropertiesEventHandler);
                     ZGRAPH_Wrapper.PropertiesEvent += new SimpleEvent(PropertiesEventHandler);
+                    ZGRAPH_Wrapper.ZoomModeChangedEvent -= new SimpleEvent(ZoomModeChangedEventHandler);
                     ZGRAPH_Wrapper.ZoomModeChangedEvent += new SimpleEvent(ZoomModeChangedEventHandler);
+                    ZGRAPH_Wrapper.MarkersSetEvent -= new MarkersDeltaChangedEvent(MarkersSetEventHandler);
                     ZGRAPH_Wrapper.MarkersSetEvent += new MarkersDeltaChangedEvent(MarkersSetEventHandler);
+                    ZGRAPH_Wrapper.RidersSetEvent -= new SimpleEvent(RidersSetEventHandler);
                     ZGRAPH_Wrapper.RidersSetEvent += new SimpleEvent(RidersSetEventHandler);
+                    ZGRAPH_Wrapper.ZoomEvent -= new ZedGraphWrapperZoomEventHandler(ZedGraphZoomEventHandler);
                     ZGRAPH_Wrapper.ZoomEvent += new ZedGraphWrapperZoomEventHandler(ZedGraphZoomEventHandler);
 
+                    ZGRAPH_Wrapper.SetConnectedXEvent -= new ZedGraphWrapperSimpleEventHandler(ZedGraph_SetConnectedXEventHandler);
                     ZGRAPH_Wrapper.SetConnectedXEvent += new ZedGraphWrapperSimpleEventHandler(ZedGraph_SetConnectedXEventHandler);
+                    ZGRAPH_Wrapper.ZoomEventForConnectedX -= new ZedGraphWrapperZoomEventHandler(ZedGraph_ZoomEventForConnectedXHandler);
                     ZGRAPH_Wrapper.ZoomEventForConnectedX += new ZedGraphWrapperZoomEventHandler(ZedGraph_ZoomEventForConnectedXHandler);
 
 
@@ -776,17 +785,27 @@ namespace OscilloscopeLibrary
 			ZGRAPH_Wrapper.GraphRidersData = m_ChartData.GraphRidersData;
 
 			// Subscribe to the internal events of the ZedGraph that occur on mouse actions
+			ZGRAPH_Wrapper.ZedGraphMouseMoveEvent -= new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseMoveEvent);
 			ZGRAPH_Wrapper.ZedGraphMouseMoveEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseMoveEvent);
+			ZGRAPH_Wrapper.ZedGraphMouseUpEvent -= new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseUpEvent);
 			ZGRAPH_Wrapper.ZedGraphMouseUpEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseUpEvent);
+			ZGRAPH_Wrapper.ZedGraphMouseDownEvent -= new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseDownEvent);
 			ZGRAPH_Wrapper.ZedGraphMouseDownEvent += new ZedGraphWrapperMouseEventHandler(ZedGraph_MouseDownEvent);
 
+			ZGRAPH_Wrapper.PropertiesEvent -= new SimpleEvent(PropertiesEventHandler);
 			ZGRAPH_Wrapper.PropertiesEvent += new SimpleEvent(PropertiesEventHandler);
+			ZGRAPH_Wrapper.ZoomModeChangedEvent -= new SimpleEvent(ZoomModeChangedEventHandler);
 			ZGRAPH_Wrapper.ZoomModeChangedEvent += new SimpleEvent(ZoomModeChangedEventHandler);
+			ZGRAPH_Wrapper.MarkersSetEvent -= new MarkersDeltaChangedEvent(MarkersSetEventHandler);
 			ZGRAPH_Wrapper.MarkersSetEvent += new MarkersDeltaChangedEvent(MarkersSetEventHandler);
+			ZGRAPH_Wrapper.RidersSetEvent -= new SimpleEvent(RidersSetEventHandler);
 			ZGRAPH_Wrapper.RidersSetEvent += new SimpleEvent(RidersSetEventHandler);
+			ZGRAPH_Wrapper.ZoomEvent -= new ZedGraphWrapperZoomEventHandler(ZedGraphZoomEventHandler);
 			ZGRAPH_Wrapper.ZoomEvent += new ZedGraphWrapperZoomEventHandler(ZedGraphZoomEventHandler);
 
+			ZGRAPH_Wrapper.SetConnectedXEvent -= new ZedGraphWrapperSimpleEventHandler(ZedGraph_SetConnectedXEventHandler);
 			ZGRAPH_Wrapper.SetConnectedXEvent += new ZedGraphWrapperSimpleEventHandler(ZedGraph_SetConnectedXEventHandler);
+			ZGRAPH_Wrapper.ZoomEventForConnectedX -= new ZedGraphWrapperZoomEventHandler(ZedGraph_ZoomEventForConnectedXHandler);
 			ZGRAPH_Wrapper.ZoomEventForConnectedX += new ZedGraphWrapperZoomEventHandler(ZedGraph_ZoomEventForConnectedXHandler);
 
 			ZGRAPH_Wrapper.SetConncetedX(m_ChartData.IsConnectedX);

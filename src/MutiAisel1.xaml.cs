@@ -856,6 +856,8 @@ namespace OscilloscopeLibrary
         {
             if (e.Message == "X")
             {
+                if (m_ZedGraphControl.GraphPane.CurveList.Count == 0 || m_ZedGraphControl.GraphPane.CurveList[0].Points.Count == 0)
+                    return;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
                 // The X span is taken from the first and last points of the first curve. This
@@ -1311,11 +1313,17 @@ namespace OscilloscopeLibrary
                 m_ZedGraphControl.AxisChange();
                 m_ZedGraphControl.Invalidate();
                 //添加鼠标事件便于测量
+                m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
                 m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+                m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
                 m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+                m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
                 m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+                m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
                 m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+                m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
                 m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+                m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
                 m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
                 myPane.Title.IsVisible = false;
@@ -1423,11 +1431,17 @@ namespace OscilloscopeLibrary
             myPane.Legend.IsShowLegendSymbols = false;
             myPane.Legend.FontSpec.Size = fontsize;
             //添加鼠标事件便于测量
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             myPane.Title.IsVisible = false;
@@ -1669,11 +1683,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("曲线1", tmpPointPairList, Color.Red, SymbolType.None);
 
             //添加鼠标事件便于测量
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             myPane.Title.IsVisible = false;
@@ -1744,11 +1764,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", tmpPointPairList, Color.Red, SymbolType.None);
 
             //添加鼠标事件便于测量
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             myPane.Title.IsVisible = false;
@@ -1823,11 +1849,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", tmpPointPairList, Color.Red, SymbolType.None);
             myPane.AddCurve("", dataPointPairList, Color.Orange, SymbolType.None);
             //添加鼠标事件便于测量
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             myPane.Title.IsVisible = false;
@@ -1942,11 +1974,17 @@ namespace OscilloscopeLibrary
                     myPane.AddCurve("", dataPointPairList2, Color.Orange, SymbolType.None);
                     myPane.AddCurve("", dataPointPairList3, Color.Blue, SymbolType.None);
                     //添加鼠标事件便于测量
+                    m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
                     m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+                    m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
                     m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+                    m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
                     m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+                    m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
                     m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+                    m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
                     m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+                    m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
                     m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
                     myPane.Title.IsVisible = false;
@@ -2038,11 +2076,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", dataPointPairList4, Color.Black, SymbolType.None);
 
             //添加鼠标事件便于测量
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             myPane.Title.IsVisible = false;

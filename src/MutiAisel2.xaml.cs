@@ -715,6 +715,8 @@ namespace OscilloscopeLibrary
         {
             if (e.Message == "X")
             {
+                if (m_ZedGraphControl.GraphPane.CurveList.Count == 0 || m_ZedGraphControl.GraphPane.CurveList[0].Points.Count == 0)
+                    return;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
                 var curve = m_ZedGraphControl.GraphPane.CurveList[0] as LineItem;
@@ -1141,11 +1143,17 @@ namespace OscilloscopeLibrary
                 myPane.XAxis.MinorGrid.PenWidth = 1.0F;
                 m_ZedGraphControl.AxisChange();
                 m_ZedGraphControl.Invalidate();
+                m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
                 m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+                m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
                 m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+                m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
                 m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+                m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
                 m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+                m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
                 m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+                m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
                 m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
                 //利用a对象设置主Y刻度  
@@ -1250,11 +1258,17 @@ namespace OscilloscopeLibrary
             myPane.Legend.IsShowLegendSymbols = false;
             myPane.Legend.FontSpec.Size = textSize;
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  
@@ -1539,11 +1553,17 @@ namespace OscilloscopeLibrary
 
             myPane.AddCurve("曲线1", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  
@@ -1612,11 +1632,17 @@ namespace OscilloscopeLibrary
 
             myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  
@@ -1694,11 +1720,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", list1, System.Drawing.Color.Red, ZedGraph.SymbolType.None);
             myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  
@@ -1783,11 +1815,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", list2, System.Drawing.Color.Orange, ZedGraph.SymbolType.None);
             myPane.AddCurve("", list3, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  
@@ -1881,11 +1919,17 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", list3, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
             myPane.AddCurve("", list4, System.Drawing.Color.Black, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  
@@ -2382,11 +2426,17 @@ namespace OscilloscopeLibrary
 
             myPane.AddCurve("", list1, System.Drawing.Color.Black, ZedGraph.SymbolType.None);
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(ZoomEventHandler);
 
             //利用a对象设置主Y刻度  

@@ -886,6 +886,8 @@ namespace OscilloscopeLibrary
     {
       if ( e.Message == "X" )
       {
+        if ( m_ZedGraphControl.GraphPane.CurveList.Count == 0 || m_ZedGraphControl.GraphPane.CurveList[0].Points.Count == 0 )
+          return;
         m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
         m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
 

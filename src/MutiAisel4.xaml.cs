@@ -712,10 +712,11 @@ namespace OscilloscopeLibrary
         {
             if (e.Message == "X")
             {
+                if (m_ZedGraphControl.GraphPane.CurveList.Count == 0 || m_ZedGraphControl.GraphPane.CurveList[0].Points.Count == 0)
+                    return;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
-                // Needs at least one curve, and the first curve needs at least one point. Its
-                // first and last X become the range, so points are assumed to be in ascending X
+                // The first curve's first and last X become the range, so points are assumed to be in ascending X
                 // order.
                 ZedGraph.PointPairList pointList = (ZedGraph.PointPairList)(m_ZedGraphControl.GraphPane.CurveList[0] as ZedGraph.LineItem).Points;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.Min = pointList[0].X;
@@ -1127,11 +1128,17 @@ namespace OscilloscopeLibrary
                 myPane.XAxis.MinorGrid.PenWidth = 1.0F;
                 m_ZedGraphControl.AxisChange();
                 m_ZedGraphControl.Invalidate();
+                m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
                 m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+                m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
                 m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+                m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
                 m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+                m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
                 m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+                m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
                 m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+                m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(this.ZoomEventHandler);
                 m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(this.ZoomEventHandler);
 
               
@@ -1235,11 +1242,17 @@ namespace OscilloscopeLibrary
             myPane.Legend.FontSpec.Size = tagFontSize;
 
 
+            m_ZedGraphControl.MouseMoveEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
             m_ZedGraphControl.MouseMoveEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+            m_ZedGraphControl.MouseDownEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
             m_ZedGraphControl.MouseDownEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
+            m_ZedGraphControl.MouseUpEvent -= new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
             m_ZedGraphControl.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
+            m_ZedGraphControl.ContextMenuBuilder -= new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
             m_ZedGraphControl.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
+            m_ZedGraphControl.MouseWheel -= new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
             m_ZedGraphControl.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.zedGraphControl1_MouseWheel);
+            m_ZedGraphControl.ZoomEvent -= new ZedGraph.ZedGraphControl.ZoomEventHandler(this.ZoomEventHandler);
             m_ZedGraphControl.ZoomEvent += new ZedGraph.ZedGraphControl.ZoomEventHandler(this.ZoomEventHandler);
 
             myPane.Title.IsVisible = false;

@@ -1029,11 +1029,13 @@ namespace OscilloscopeLibrary
         {
             if (e.Message == "X")
             {
+                if (m_ZedGraphControl.GraphPane.CurveList.Count == 0 || m_ZedGraphControl.GraphPane.CurveList[0].Points.Count == 0)
+                    return;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
 
-                // Needs at least one curve with points. It takes the first and last X of the first
-                // curve, so it covers the data only when X is ascending.
+                // It takes the first and last X of the first curve, so it covers the data only
+                // when X is ascending.
                 PointPairList pointList = m_ZedGraphControl.GraphPane.CurveList[0].Points as PointPairList;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.Min = pointList[0].X;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.Max = pointList[pointList.Count - 1].X;
@@ -1595,14 +1597,20 @@ namespace OscilloscopeLibrary
                 m_ZedGraphControl.AxisChange();
                 m_ZedGraphControl.Invalidate();
                 //鼠标响应事件
+                m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
                 m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+                m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
                 m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+                m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
                 m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
                 //右击菜单响应事件
+                m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
                 m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
                 //滚轮滚动事件
+                m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
                 m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
                 //缩放
+                m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
                 m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
                 //3.标题隐藏
                 myPane.Title.IsVisible = false;
@@ -1707,14 +1715,20 @@ namespace OscilloscopeLibrary
             myPane.Legend.FontSpec.Size = fontSize;
 
             //鼠标响应事件
+            m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
             m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+            m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
             m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+            m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
             m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
             //右击菜单响应事件
+            m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
             m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
             //滚轮滚动事件
+            m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
             m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
             //缩放
+            m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
             m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
             //3.标题隐藏
             myPane.Title.IsVisible = false;
@@ -2218,14 +2232,20 @@ namespace OscilloscopeLibrary
 
 
             //鼠标响应事件
+            m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
             m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+            m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
             m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+            m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
             m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
             //右击菜单响应事件
+            m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
             m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
             //滚轮滚动事件
+            m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
             m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
             //缩放
+            m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
             m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
 
             //标题隐藏
@@ -2296,14 +2316,20 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", list1, Color.Red,SymbolType.None);
 
             //鼠标响应事件
+            m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
             m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+            m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
             m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+            m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
             m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
             //右击菜单响应事件
+            m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
             m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
             //滚轮滚动事件
+            m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
             m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
             //缩放
+            m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
             m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
             //标题隐藏
             myPane.Title.IsVisible = false;
@@ -2380,14 +2406,20 @@ namespace OscilloscopeLibrary
 
 
             //鼠标响应事件
+            m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
             m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+            m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
             m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+            m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
             m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
             //右击菜单响应事件
+            m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
             m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
             //滚轮滚动事件
+            m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
             m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
             //缩放
+            m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
             m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
             //标题隐藏
             myPane.Title.IsVisible = false;
@@ -2471,14 +2503,20 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", list3, Color.Blue, SymbolType.None);
 
             //鼠标响应事件
+            m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
             m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+            m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
             m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+            m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
             m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
             //右击菜单响应事件
+            m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
             m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
             //滚轮滚动事件
+            m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
             m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
             //缩放
+            m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
             m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
             //标题隐藏
             myPane.Title.IsVisible = false;
@@ -2570,14 +2608,20 @@ namespace OscilloscopeLibrary
             myPane.AddCurve("", list4, Color.Black, SymbolType.None);
 
             //鼠标响应事件
+            m_ZedGraphControl.MouseMoveEvent -= zedGraphControl1_MouseMoveEvent;
             m_ZedGraphControl.MouseMoveEvent += zedGraphControl1_MouseMoveEvent;
+            m_ZedGraphControl.MouseDownEvent -= zedGraphControl1_MouseDownEvent;
             m_ZedGraphControl.MouseDownEvent += zedGraphControl1_MouseDownEvent;
+            m_ZedGraphControl.MouseUpEvent -= zedGraphControl1_MouseUpEvent;
             m_ZedGraphControl.MouseUpEvent += zedGraphControl1_MouseUpEvent;
             //右击菜单响应事件
+            m_ZedGraphControl.ContextMenuBuilder -= MyContextMenuBuilder;
             m_ZedGraphControl.ContextMenuBuilder += MyContextMenuBuilder;
             //滚轮滚动事件
+            m_ZedGraphControl.MouseWheel -= zedGraphControl1_MouseWheel;
             m_ZedGraphControl.MouseWheel += zedGraphControl1_MouseWheel;
             //缩放
+            m_ZedGraphControl.ZoomEvent -= ZoomEventHandler;
             m_ZedGraphControl.ZoomEvent += ZoomEventHandler;
             //标题隐藏
             myPane.Title.IsVisible = false;
