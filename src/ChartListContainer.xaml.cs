@@ -621,6 +621,7 @@ namespace OscilloscopeLibrary
             {
                 //不管下面的什么情况  此参数中的数据都需要重新组建
                 Parameter.Instance.m_listStrParameter.Clear();
+                Parameter.osciParameter.Clear();
                 foreach (Label item in m_listLabelParameter)
                 {
                     item.Content = "";
@@ -684,6 +685,7 @@ namespace OscilloscopeLibrary
                                         m_listLabelParameter[i].Content = "Actual Velocity(0x606C)(count/s)";
                                     }
                                     Parameter.Instance.m_listStrParameter.Add(CBOX_ParametersList.Items[i].ToString());
+                                    break;
                                 }
                                 else if (CBOX_ParametersList.Items[i].ToString().Contains("AInPort[1]") == true)
                                 {
@@ -696,6 +698,7 @@ namespace OscilloscopeLibrary
                                         m_listLabelParameter[i].Content = "Analog Input Port1(mV)";
                                     }
                                     Parameter.Instance.m_listStrParameter.Add(CBOX_ParametersList.Items[i].ToString());
+                                    break;
                                 }
                                 else if (CBOX_ParametersList.Items[i].ToString().Contains("AInPort[2]") == true)
                                 {
@@ -708,6 +711,7 @@ namespace OscilloscopeLibrary
                                         m_listLabelParameter[i].Content = "Analog Input Port2";
                                     }
                                     Parameter.Instance.m_listStrParameter.Add(CBOX_ParametersList.Items[i].ToString());
+                                    break;
                                 }
                                 else if (CBOX_ParametersList.Items[i].ToString().Contains("DeformMotor") == true)
                                 {
@@ -720,6 +724,7 @@ namespace OscilloscopeLibrary
                                         m_listLabelParameter[i].Content = "Dual Encoder Error(count)";
                                     }
                                     Parameter.Instance.m_listStrParameter.Add(CBOX_ParametersList.Items[i].ToString());//区分同名的参数
+                                    break;
                                 }
                                 else
                                 {
@@ -1101,16 +1106,21 @@ delegate ()
             try
             {
                 ChartContainerControl.ContainerChartData = chartData;
-                // Handlers are added with +=, so each call subscribes again and events are then
-                // delivered once per call made; the properties handler alone is removed first, so
-                // one request opens one properties dialog.
+                // Each handler is removed first, so however often this is called an event is
+                // delivered once and one request opens one properties dialog.
                 ChartContainerControl.PropertiesEvent -= new ChartDataEvent(GoToChartProperties);
                 ChartContainerControl.PropertiesEvent += new ChartDataEvent(GoToChartProperties);
+                ChartContainerControl.ZedGraphMouseMoveEvent -= new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseMoveEvent);
                 ChartContainerControl.ZedGraphMouseMoveEvent += new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseMoveEvent);
+                ChartContainerControl.ZedGraphMouseUpEvent -= new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseUpEvent);
                 ChartContainerControl.ZedGraphMouseUpEvent += new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseUpEvent);
+                ChartContainerControl.ZedGraphMouseDownEvent -= new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseDownEvent);
                 ChartContainerControl.ZedGraphMouseDownEvent += new ZedGraphWrapperMouseEventHandler(FromZedGraph_MouseDownEvent);
+                ChartContainerControl.SetConnectedXEvent -= new ZedGraphWrapperSimpleEventHandler(FromZedGraph_SetConnectedXEvent);
                 ChartContainerControl.SetConnectedXEvent += new ZedGraphWrapperSimpleEventHandler(FromZedGraph_SetConnectedXEvent);
+                ChartContainerControl.ZoomEventForConnectedX -= new ZedGraphWrapperZoomEventHandler(FromZedGraph_ZoomEventForConnectedX);
                 ChartContainerControl.ZoomEventForConnectedX += new ZedGraphWrapperZoomEventHandler(FromZedGraph_ZoomEventForConnectedX);
+                ChartContainerControl.CurrentMarkerDataEvent -= new MarkersDeltaChangedEvent(CurrentMarkerDataEventReceiver);
                 ChartContainerControl.CurrentMarkerDataEvent += new MarkersDeltaChangedEvent(CurrentMarkerDataEventReceiver);
             }
             catch (System.Exception ex)
