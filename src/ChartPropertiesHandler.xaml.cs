@@ -135,11 +135,9 @@ namespace OscilloscopeLibrary
                     // set.
                     CHART_ChartGridDeffinition.GetDataFromChart(value);
 
-                    if (value.ChartXAxis == null)
-                        return;
-
                     // X axis is matched by Title, not by reference, because the combo items hold
                     // the shared data source objects.
+                    if (value.ChartXAxis != null)
                     for (int i = 0; i < CBOX_XAxisVector.Items.Count; i++)
                     {
                         if (((CBOX_XAxisVector.Items[i] as ComboBoxItem).Content as ChartDataSource).Title == value.ChartXAxis.Title)
@@ -230,6 +228,7 @@ namespace OscilloscopeLibrary
             // The same ListBoxItem moves to the target list, so its content object is what
             // ChartLines holds.
             this.LBOX_OriginalVectorsList.Items.RemoveAt(this.LBOX_OriginalVectorsList.SelectedIndex);
+            selected.Content = new ChartDataSource(selected.Content as ChartDataSource);
 
             // New lines always start black; the colour can be changed later and shown with Update.
             selected.Foreground = Brushes.Black;
