@@ -128,8 +128,10 @@ namespace OscilloscopeLibrary
 			System.Windows.Forms.SendKeys.SendWait("%{PRTSC}"); //发送键盘截屏命令及alt + prt键 
 
 
-            // The cast and the Save call fail if the clipboard holds no bitmap at this point.
+            // With no bitmap on the clipboard at this point there is nothing to copy.
             System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap)System.Windows.Forms.Clipboard.GetDataObject().GetData(System.Windows.Forms.DataFormats.Bitmap);
+            if (bitmap == null)
+                return;
 			string file = "FenreRelServoDriver\\test.jpg";
             // The relative folder FenreRelServoDriver must exist under the working directory, or
             // Save throws.
@@ -179,9 +181,9 @@ namespace OscilloscopeLibrary
             data.SetData("PreferredDropEffect", dropEffect);
             try //可能出错,亲测不影响使用  
             {
-                // The second argument keeps the data on the clipboard after exit only when cut is
-                // true; the empty catch ignores clipboard failures.
-                Clipboard.SetDataObject(data, cut);
+                // The data is copied onto the clipboard, so it stays after the calling thread
+                // ends; the empty catch ignores clipboard failures.
+                Clipboard.SetDataObject(data, true);
             }
             catch
             {
@@ -199,6 +201,8 @@ namespace OscilloscopeLibrary
 
 
             System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap)System.Windows.Forms.Clipboard.GetDataObject().GetData(System.Windows.Forms.DataFormats.Bitmap);
+            if (bitmap == null)
+                return;
             // This is the WPF-style dialog from Microsoft.Win32, whose ShowDialog returns bool?
             // and is compared with true.
             Microsoft.Win32.SaveFileDialog savefile = new Microsoft.Win32.SaveFileDialog();
