@@ -495,7 +495,7 @@ namespace OscilloscopeLibrary
                 ParameterData pd = ParameterCanDescriptionHandler
                     .ParameterDataFromCanDescription(data.TriggerSource);
                 TBOX_TriggerSource.DataContext = pd;
-                TBOX_TriggerSource.Text = pd.ToString();
+                TBOX_TriggerSource.Text = pd == null ? "" : pd.ToString();
             }));
 
             TBOX_TriggerMask.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate

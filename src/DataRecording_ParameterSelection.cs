@@ -416,7 +416,11 @@ namespace OscilloscopeLibrary
         {
             // The items come from a List<string> through ItemsSource, so SelectedValue is the
             // plain string. The Replace only matters if ComboBoxItem objects are used instead.
-            // SelectedValue is null after the items change, which makes ToString throw.
+            // SelectedValue is null after the items change, and there is then nothing to show.
+            if (com_sort.SelectedValue == null)
+            {
+                return;
+            }
             string str_Mode = com_sort.SelectedValue.ToString().Replace("System.Windows.Controls.ComboBoxItem: ", "");
             if (str_Mode == "位置")
             {

@@ -168,6 +168,14 @@ namespace OscilloscopeLibrary
                 case CommunicatorEventArgs.EventType.MsgReceived:
                     MsgReceivEvent(e); 
                     break;
+                // A timeout stops the upload as an error reply does.
+                case CommunicatorEventArgs.EventType.Timeout:
+                    m_ParametersFileWriter.Close();
+                    if (ErrorEvent != null)
+                    {
+                        ErrorEvent(this, new FenreRelSimpleEventArgs("Timeout"));
+                    }
+                    break;
                 default:
                     break;
             }
