@@ -716,8 +716,8 @@ namespace OscilloscopeLibrary
                     return;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MaxAuto = false;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.MinAuto = false;
-                // The first curve's first and last X become the range, so points are assumed to be in ascending X
-                // order.
+                // The first curve's first and last X become the range, so points are assumed to
+                // be in ascending X order.
                 ZedGraph.PointPairList pointList = (ZedGraph.PointPairList)(m_ZedGraphControl.GraphPane.CurveList[0] as ZedGraph.LineItem).Points;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.Min = pointList[0].X;
                 m_ZedGraphControl.GraphPane.XAxis.Scale.Max = pointList[pointList.Count - 1].X;
