@@ -133,9 +133,10 @@ namespace OscilloscopeLibrary
             if (bitmap == null)
                 return;
 			string file = "FenreRelServoDriver\\test.jpg";
-            // The relative folder FenreRelServoDriver must exist under the working directory, or
-            // Save throws.
-            bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);//得保证文件目录存在
+            // The relative folder FenreRelServoDriver is made under the working directory when it
+            // is missing, as Save needs it.
+            System.IO.Directory.CreateDirectory("FenreRelServoDriver");
+            bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
             bitmap.Dispose();
             // The clipboard needs an STA thread. Running this on a separate thread lets the menu
             // click return while the message box is open.
