@@ -1175,6 +1175,7 @@ namespace OscilloscopeLibrary
                 // the old ones are taken down.
                 if (m_Marker != null)
                 {
+                    m_Marker.MarkersDeltaChanged -= new MarkersDeltaChangedEvent(MarkersDeltaChangedHandler);
                     m_Marker.Clear();
                 }
                 m_Marker = new Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);

@@ -1014,6 +1014,7 @@ namespace OscilloscopeLibrary
 
                 if (m_Marker != null)
                 {
+                    m_Marker.MarkersDeltaChanged -= MarkersDeltaChangedHandler;
                     m_Marker.Clear();
                 }
                 m_Marker = new Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);

@@ -1447,6 +1447,7 @@ namespace OscilloscopeLibrary
                     // of type or place does not leave the old lines on the pane.
                     if (m_Marker != null)
                     {
+                        m_Marker.MarkersDeltaChanged -= MarkersDeltaChangedHandler;
                         m_Marker.Clear();
                     }
                     m_Marker = new Markers(m_ZedGraphControl.GraphPane, value.MarkersType, value.MajorX, value.MajorY, value.MinorX, value.MinorY);
