@@ -133,9 +133,9 @@ namespace OscilloscopeLibrary
             if (bitmap == null)
                 return;
 			string file = "FenreRelServoDriver\\test.jpg";
-            // The relative folder FenreRelServoDriver is made under the working directory when it
-            // is missing, as Save needs it.
-            System.IO.Directory.CreateDirectory("FenreRelServoDriver");
+            // The file's relative folder is made under the working directory when it is missing,
+            // as Save needs it.
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
             bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
             bitmap.Dispose();
             // The clipboard needs an STA thread. Running this on a separate thread lets the menu
